@@ -1,0 +1,10 @@
+namespace RaldeVia.DataTransferObject
+{
+    using System.Collections.Generic;
+    public class CustomerDtoList
+    {
+        public List<CustomerDto> CustomerDetails { get; set; }
+
+    }
+
+}

@@ -1,0 +1,6 @@
+namespace Raldevia.Website.achievements {
+    
+    
+    public partial class view {
+    }
+}

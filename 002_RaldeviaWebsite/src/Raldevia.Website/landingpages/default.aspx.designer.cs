@@ -1,0 +1,7 @@
+namespace Raldevia.Website.landingpages
+{
+    public partial class _default
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

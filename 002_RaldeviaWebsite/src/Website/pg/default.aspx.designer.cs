@@ -1,0 +1,7 @@
+namespace Raldevia.Website.pg
+{
+    public partial class _default
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

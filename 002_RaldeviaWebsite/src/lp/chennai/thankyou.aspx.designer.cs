@@ -1,0 +1,8 @@
+namespace Raldevia.Website.lp.chennai
+{
+    public partial class thankyou
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm EnquiryForm;
+        protected global::System.Web.UI.WebControls.Button btnSubmit;
+    }
+}

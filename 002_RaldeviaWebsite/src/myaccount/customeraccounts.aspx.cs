@@ -1,0 +1,11 @@
+using System;
+using Raldevia.Website.Common;
+namespace Raldevia.Website.myaccount
+{
+    public partial class customeraccounts : RaldeviaWebsiteBase
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+        }
+    }
+}

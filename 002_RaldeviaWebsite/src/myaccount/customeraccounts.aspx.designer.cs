@@ -1,0 +1,7 @@
+namespace Raldevia.Website.myaccount
+{
+    public partial class customeraccounts
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

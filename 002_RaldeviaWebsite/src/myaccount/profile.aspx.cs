@@ -1,0 +1,16 @@
+using System;
+namespace Raldevia.Website.myaccount
+{
+    using Raldevia.Website.Common;
+    public partial class profile : RaldeviaWebsiteBase
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            /* Validation of user session */
+            if (!IsValidUserSession())
+            {
+                Response.Redirect("/login?redirect=" + Request.Url.AbsolutePath + Request.Url.Query, false);
+            }
+        }
+    }
+}
