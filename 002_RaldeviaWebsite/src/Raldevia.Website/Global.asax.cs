@@ -67,6 +67,17 @@ namespace Raldevia.Website
                 (System.Web.SessionState.SessionStateBehavior.Required);
         }
 
+        protected void Application_PostMapRequestHandler()
+        {
+            if (Context.Handler is System.Web.Http.WebHost.HttpControllerHandler)
+                Context.Handler = new SessionControllerHandler(Request.RequestContext.RouteData);
+        }
+
+        internal class SessionControllerHandler : System.Web.Http.WebHost.HttpControllerHandler, System.Web.SessionState.IRequiresSessionState
+        {
+            internal SessionControllerHandler(System.Web.Routing.RouteData routeData) : base(routeData) { }
+        }
+
         internal struct PaymentGateWay
         {
             internal struct CCAvenue

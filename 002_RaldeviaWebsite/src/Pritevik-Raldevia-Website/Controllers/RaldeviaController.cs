@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
-using RaldeVia.BusinessObject;
+using Raldevia.BusinessObjects;
 using RaldeVia.DataTransferObject;
 using Raldevia.Website.Common;
 using System.Net.Http;

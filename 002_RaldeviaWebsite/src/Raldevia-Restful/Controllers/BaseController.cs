@@ -5,7 +5,6 @@ using System.Net.NetworkInformation;
 
 using Newtonsoft.Json;
 
-using MCPG.CCA.Util;
 
 namespace Raldevia.Website.Controllers
 {

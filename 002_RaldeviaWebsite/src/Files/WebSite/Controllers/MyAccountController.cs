@@ -172,7 +172,7 @@ namespace Raldevia.Website.Controllers
             {
                 RaldeviaWebsiteBase objRaldeviaWebsiteBase = new RaldeviaWebsiteBase();
                 CustomerDto objCustomerDto = new CustomerDto();
-                if (objRaldeviaWebsiteBase.GetUserSession() != null && !string.IsNullOrEmpty(PropertyDto.CustomerID))
+                if (objRaldeviaWebsiteBase.GetUserSession() != null && !string.IsNullOrEmpty(Convert.ToString(PropertyDto.CustomerID)))
                 {
                     objCustomerDto = (CustomerDto)objRaldeviaWebsiteBase.GetUserSession();
                     if (objCustomerDto.IsEmailVerified)
