@@ -42,7 +42,7 @@ public static class Program
         JsonNode answer;
         int status = 200;
         Console.WriteLine($"{context.Request.HttpMethod} {path} {body}");
-        if (!Endpoints.Handlers.TryGetValue(path.ToLowerInvariant(), out var handler))
+        if (!Endpoints.Find(path, out var handler))
         {
             status = 404;
             answer = Endpoints.Failed("no such endpoint: " + path);
