@@ -13,13 +13,8 @@ public class AccountTests : IDisposable
     const int BookingID = 1;
     const string OrderId = @"^\d+$";
 
-    /// <summary>Signs in as the browser does (OTP by SMS) and answers the customer id of the session.</summary>
-    string SignIn()
-    {
-        browser.Api("/api/MyAccount/GenerateOTP", new { Mobile, TypeId = 1 });
-        browser.Api("/api/MyAccount/VerifyOTP", new { OTP = int.Parse(SiteFixture.LastOtp(Mobile)) });
-        return Ok("UserLogin")["CustomerID"].ToString();
-    }
+    /// <summary>Signs in as the browser does and answers the customer id of the session.</summary>
+    string SignIn() => browser.SignIn(Mobile)["Data"]["CustomerID"].ToString();
 
     /// <summary>Signs up a new customer with a new mobile and answers (mobile, customer id).</summary>
     (string Mobile, string Id) SignUp(string email)

@@ -72,7 +72,7 @@ public class BrowsingTests
 
         var wrong = b.Post("/api/AMP/VerifyOTPWithInsert", new Dictionary<string, string> { ["txtOTP"] = "1" });
         Assert.Equal(HttpStatusCode.NotFound, wrong.StatusCode);
-        Assert.Contains("Invalid OTP", wrong.Content.ReadAsStringAsync().Result);
+        Assert.Contains("Invalid OTP", Browser.Text(wrong));
         var right = b.Post("/api/AMP/VerifyOTPWithInsert", new Dictionary<string, string> { ["txtOTP"] = SiteFixture.LastOtp("9000000301"), ["AgeGroup"] = "25-30" });
         Assert.Equal("http://127.0.0.1:8080/search?city=chennai&area=velachery&type=pg&loc=Chennai", Redirect(right));
 

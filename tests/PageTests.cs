@@ -1,6 +1,7 @@
 using System.Net;
 using System.Text.RegularExpressions;
 using Xunit;
+using static Raldevia.Tests.Browser;
 
 namespace Raldevia.Tests;
 
@@ -8,8 +9,6 @@ namespace Raldevia.Tests;
 public class PageTests
 {
     static string Target(HttpResponseMessage answer) => answer.Headers.Location is { } to ? new Uri(new Uri(Browser.Site), to).PathAndQuery : null;
-
-    static string Text(HttpResponseMessage answer) => answer.Content.ReadAsStringAsync().Result;
 
     static string NewMobile() => "9" + Random.Shared.Next(100000000, 999999999);
 
@@ -83,9 +82,7 @@ public class PageTests
         foreach (string path in new[] { "/login", "/signup", "/home.aspx", "/mydues", "/customeraccounts", "/offlinepayment", "/emailverification", "/emailidchange" })
             Assert.Equal(HttpStatusCode.OK, browser.Get(path).StatusCode);
 
-        Assert.Equal("success", (string)browser.Api("/api/MyAccount/GenerateOTP", new { Mobile = "9876543210", TypeId = 1 })["Status"]);
-        Assert.Equal("success", (string)browser.Api("/api/MyAccount/VerifyOTP", new { OTP = int.Parse(SiteFixture.LastOtp("9876543210")) })["Status"]);
-        Assert.Equal("success", (string)browser.Api("/api/MyAccount/UserLogin")["Status"]);
+        browser.SignIn("9876543210");
 
         foreach (string path in new[] { "/login", "/signup", "/forgotpassword", "/resetpassword", "/changepassword" })
             Assert.Equal("/dashboard", Target(browser.Get(path)));

@@ -3,6 +3,7 @@ using System.Text;
 using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 using Xunit;
+using static Raldevia.Tests.Browser;
 
 namespace Raldevia.Tests;
 
@@ -158,8 +159,6 @@ public class PaymentTests
     static Dictionary<string, string> PostForm(string html) => Browser.Hidden(html[html.IndexOf("<form id=\"frmPost\"")..]);
 
     static Dictionary<string, string> Form(params (string Key, string Value)[] fields) => fields.ToDictionary(f => f.Key, f => f.Value);
-
-    static string Text(HttpResponseMessage response) => response.Content.ReadAsStringAsync().Result;
 
     static string ApiLog() => File.ReadAllText(Path.Combine(SiteFixture.Root, ".run", "api.log"));
 

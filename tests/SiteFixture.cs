@@ -79,7 +79,19 @@ public sealed class Browser : IDisposable
 
     public HttpResponseMessage Get(string path) => client.GetAsync(path).Result;
 
-    public string GetText(string path) => Get(path).Content.ReadAsStringAsync().Result;
+    public string GetText(string path) => Text(Get(path));
+
+    public static string Text(HttpResponseMessage answer) => answer.Content.ReadAsStringAsync().Result;
+
+    /// <summary>Signs in as the browser does (an OTP by SMS, read from the outbox) and answers UserLogin's answer.</summary>
+    public JsonNode SignIn(string mobile)
+    {
+        Assert.Equal("success", (string)Api("/api/MyAccount/GenerateOTP", new { Mobile = mobile, TypeId = 1 })["Status"]);
+        Assert.Equal("success", (string)Api("/api/MyAccount/VerifyOTP", new { OTP = int.Parse(SiteFixture.LastOtp(mobile)) })["Status"]);
+        var login = Api("/api/MyAccount/UserLogin");
+        Assert.Equal("success", (string)login["Status"]);
+        return login;
+    }
 
     /// <summary>Posts JSON to a Web API action and returns its answer (a JSON string answer is parsed too).</summary>
     public JsonNode Api(string path, object input = null)

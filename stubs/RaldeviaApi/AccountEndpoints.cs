@@ -83,16 +83,6 @@ public static class AccountEndpoints
 
     static string Get(JsonObject input, string name) => Store.Text(input[name]);
 
-    static decimal Number(JsonNode node) => decimal.TryParse(Store.Text(node), NumberStyles.Any, CultureInfo.InvariantCulture, out decimal n) ? n : 0;
-
-    static string Now() => DateTime.Now.ToString("s");
-
-    static JsonObject With(JsonObject row, params (string Column, JsonNode Value)[] values)
-    {
-        foreach (var (column, value) in values) row[column] = value;
-        return row;
-    }
-
     /// <summary>The posted fields that carry a value (the website posts every property of its DTO, most of them empty).</summary>
     static JsonObject Posted(JsonObject input) => new(input.Where(f => f.Value switch
     {
@@ -141,7 +131,6 @@ public static class AccountEndpoints
 
     static JsonObject Customer(JsonNode id) => Store.Where("Customers", ("CustomerID", id)).FirstOrDefault();
 
-    static string EmailOf(JsonObject customer) => Store.Text(customer["EmailID"]) is var email && email != "" ? email : Store.Text(customer["Email"]);
 
     /// <summary>The customer's bookings (only the posted one when a BookingID is posted).</summary>
     static IEnumerable<JsonObject> CustomerBookings(JsonObject input) =>

@@ -13,6 +13,19 @@ public static class Endpoints
 
     public static JsonArray Rows(IEnumerable<JsonObject> rows) => new(rows.Select(r => (JsonNode)r.DeepClone()).ToArray());
 
+    public static decimal Number(JsonNode node) => decimal.TryParse(Store.Text(node), NumberStyles.Any, CultureInfo.InvariantCulture, out decimal n) ? n : 0;
+
+    public static string Now() => DateTime.Now.ToString("s");
+
+    /// <summary>Sets the given columns on row and answers it.</summary>
+    public static JsonObject With(JsonObject row, params (string Column, JsonNode Value)[] values)
+    {
+        foreach (var (column, value) in values) row[column] = value;
+        return row;
+    }
+
+    public static string EmailOf(JsonObject customer) => Store.Text(customer["EmailID"]) is var email && email != "" ? email : Store.Text(customer["Email"]);
+
     public static readonly Dictionary<string, Func<JsonObject, JsonNode>> Handlers = new(StringComparer.OrdinalIgnoreCase)
     {
         ["crmapi/propertycrm/getlocationmenuforweb"] = input => Success(Rows(Store.Where("LocationMenu"))),

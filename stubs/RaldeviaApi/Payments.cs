@@ -1,7 +1,6 @@
 // Part of the back-office stand-in: the payment endpoints (payment references and their completion).
 // api/PaymentGateway/Payment creates the PaymentReferences row that the SQL procedures (Tds.cs) read;
 // the completion endpoints record the payment (CustomerPayments, the invoice paid) for the posted booking.
-using System.Globalization;
 using System.Text.Json.Nodes;
 using static RaldeviaApi.Endpoints;
 
@@ -19,8 +18,8 @@ public static class Payments
         ["crmapi/propertycrm/reservepaymenttransactioncompletion"] = input => Complete(input, null),
         ["crmapi/propertycrm/duepaymenttransactioncompletion"] = input => Complete(input, null),
         ["api/paymentgateway/savetransferbooking"] = input => Complete(input, Store.Where("Rooms", ("RoomID", input["RoomID"])).FirstOrDefault() ?? new JsonObject()),
-        ["crmapi/utility/ebbillrechargeinsert"] = input => Success(Store.Insert("EbBillRecharges", With(input.DeepClone().AsObject(), ("RechargeDate", DateTime.Now.ToString("s")))), "Recharge saved"),
-        ["crmapi/food/updatefoodpaymentinfo"] = input => Success(Store.Insert("FoodPayments", With(input.DeepClone().AsObject(), ("PaymentDate", DateTime.Now.ToString("s")))), "Food payment saved"),
+        ["crmapi/utility/ebbillrechargeinsert"] = input => Success(Store.Insert("EbBillRecharges", With(input.DeepClone().AsObject(), ("RechargeDate", Now()))), "Recharge saved"),
+        ["crmapi/food/updatefoodpaymentinfo"] = input => Success(Store.Insert("FoodPayments", With(input.DeepClone().AsObject(), ("PaymentDate", Now()))), "Food payment saved"),
     };
 
     /// <summary>The payment reference of the customer's order: amount, source, name and address, and Parm1..Parm7 as pg/completion reads them.</summary>
@@ -35,7 +34,7 @@ public static class Payments
         {
             ["OrderId"] = orderId, ["Amount"] = Number(input["PaidAmount"]), ["Source"] = source,
             ["FirstName"] = Text(customer, "FirstName"), ["LastName"] = Text(customer, "LastName"),
-            ["EmailID"] = Text(customer, "EmailID") is var email && email != "" ? email : Text(customer, "Email"), ["Mobile"] = Text(customer, "Mobile"),
+            ["EmailID"] = EmailOf(customer), ["Mobile"] = Text(customer, "Mobile"),
             ["Address1"] = Text(customer, "Address"), ["City"] = Text(customer, "City"), ["State"] = Text(customer, "State"),
             ["zipcode"] = Text(customer, "Pincode"), ["Country"] = Text(customer, "Country"),
             ["Parm1"] = source == "RESERVATION" ? "1" : "2", ["Parm2"] = Value(input, "PaymentApp") ?? "1", ["Parm3"] = Value(input, "BookingID"),
@@ -84,12 +83,4 @@ public static class Payments
 
     /// <summary>The posted value as text; null when missing, empty or a default (0, 0001-01-01).</summary>
     static string Value(JsonObject input, string column) => Text(input, column) is var text && text != "" && text != "0" && !text.StartsWith("0001-01-01") ? text : null;
-
-    static decimal Number(JsonNode node) => decimal.TryParse(Store.Text(node), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal n) ? n : 0;
-
-    static JsonObject With(JsonObject row, params (string Column, JsonNode Value)[] values)
-    {
-        foreach (var (column, value) in values) row[column] = value;
-        return row;
-    }
 }

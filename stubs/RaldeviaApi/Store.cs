@@ -1,4 +1,4 @@
-// Part of the back-office stand-in: the in-memory tables, seeded from seed.json, and the outbox.
+// Part of the back-office stand-in: the in-memory tables, seeded from seed*.json, and the outbox.
 using System.Text.Json.Nodes;
 
 namespace RaldeviaApi;

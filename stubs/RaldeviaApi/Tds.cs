@@ -195,7 +195,7 @@ public static class Tds
                     Done(w, 0xFF, 0x11, 0xC5, updated.Count);
                     break;
                 case "proc_pg_paymentgateway_tracking_insert":
-                    input["transaction_date"] ??= DateTime.Now.ToString("s"); // the procedure's default: GETDATE()
+                    input["transaction_date"] ??= Endpoints.Now(); // the procedure's default: GETDATE()
                     Store.Insert("PaymentTracking", input);
                     Done(w, 0xFF, 0x11, 0xC3, 1);
                     break;
