@@ -21,13 +21,13 @@ public class PageTests
     };
 
     [Theory]
-    [InlineData("bangalore", "city=bangalore&location=koramangala", "101")]
-    [InlineData("chennai", "city=chennai&location=omr", "0")]
-    [InlineData("hyderabad", "city=hyderabad&location=madhapur", "302")]
-    public void LandingPageLeadIsVerifiedByOtpAndGoesOnToThankYouAndSearch(string city, string location, string property)
+    [InlineData("bangalore", "city=bangalore&location=koramangala", "101", "")]
+    [InlineData("chennai", "city=chennai&location=omr", "0", "?utm_source=ads&gclid=g1")]
+    [InlineData("hyderabad", "city=hyderabad&location=madhapur", "302", "")]
+    public void LandingPageLeadIsVerifiedByOtpAndGoesOnToThankYouAndSearch(string city, string location, string property, string query)
     {
         using var browser = new Browser();
-        string url = $"/lp/{city}/pg-in-{city}", thankyou = url + "/thankyou?" + location, mobile = NewMobile();
+        string page = $"/lp/{city}/pg-in-{city}", url = page + query, thankyou = page + "/thankyou?" + location, mobile = NewMobile();
         var lead = Lead(mobile);
         lead["ddlLocations"] = location;
         lead["ddlProperty"] = property;

@@ -146,7 +146,7 @@ namespace Raldevia.Website.lp.chennai
                             Global.utilityLog.LogErrorInfo(ex, "btnOtpSubmit_Click()");
                         }
 
-                        Response.Redirect(HttpContext.Current.Request.RawUrl + "/thankyou?" + ddlLocations.SelectedValue, false);
+                        Response.Redirect(HttpContext.Current.Request.Path + "/thankyou?" + ddlLocations.SelectedValue, false);
                     }
                 }
             }

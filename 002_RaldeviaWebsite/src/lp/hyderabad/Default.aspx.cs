@@ -147,7 +147,7 @@ namespace Raldevia.Website.lp.hyderabad
                             Global.utilityLog.LogErrorInfo(ex, "btnOtpSubmit_Click()");
                         }
 
-                        Response.Redirect(HttpContext.Current.Request.RawUrl + "/thankyou?" + ddlLocations.SelectedValue, false);
+                        Response.Redirect(HttpContext.Current.Request.Path + "/thankyou?" + ddlLocations.SelectedValue, false);
                     }
                 }
             }
