@@ -23,7 +23,7 @@ public class PageTests
     [Theory]
     [InlineData("bangalore", "city=bangalore&location=koramangala", "101", "")]
     [InlineData("chennai", "city=chennai&location=omr", "0", "?utm_source=ads&gclid=g1")]
-    [InlineData("hyderabad", "city=hyderabad&location=madhapur", "302", "")]
+    [InlineData("hyderabad", "city=hyderabad&location=madhapur", "302", "?utm_campaign=lp")]
     public void LandingPageLeadIsVerifiedByOtpAndGoesOnToThankYouAndSearch(string city, string location, string property, string query)
     {
         using var browser = new Browser();
