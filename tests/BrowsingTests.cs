@@ -130,7 +130,7 @@ public class BrowsingTests
     {
         using var b = new Browser();
         Ok(b.Api("/api/MyAccount/GenerateOTP", new { Mobile = "9876543210", TypeId = 1 }));
-        Assert.Equal("Invalid OTP !", (string)b.Api("/api/MyAccount/VerifyOTP", new { OTP = 1 })["Message"]);
+        Assert.Equal("Invalid OTP !", (string)b.Api("/api/MyAccount/VerifyOTP", new { OTP = SiteFixture.LastOtp("9876543210") == "12345" ? 1 : 12345 })["Message"]);
         Ok(b.Api("/api/MyAccount/VerifyOTP", new { OTP = int.Parse(SiteFixture.LastOtp("9876543210")) }));
         Assert.Equal("Asha", (string)Ok(b.Api("/api/MyAccount/UserLogin"))["FirstName"]);
         Assert.Equal("9876543210", (string)Ok(b.Api("/api/MyAccount/GetLoginDetails"))["Mobile"]);

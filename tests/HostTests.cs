@@ -1,3 +1,5 @@
+using System.Diagnostics;
+using System.Net;
 using Xunit;
 
 namespace Raldevia.Tests;
@@ -12,6 +14,21 @@ public class HostTests
         var menu = browser.Api("/api/Raldevia/LoadHeaderLocationMenu");
         Assert.Equal("success", (string)menu["Status"]);
         Assert.Contains(menu["Data"].AsArray(), row => (string)row["URL"] == "pg-in-bangalore");
+
+        for (int i = 0; i < 20; i++) Assert.Equal("success", (string)browser.Api("/api/Raldevia/GetPropertiesOfTheMonth", new { City = "Chennai" })["Status"]);
+        // the site's connections to the back office (port 5080 = 13D8) that are still open after its forwarded calls
+        Assert.InRange(File.ReadLines("/proc/net/tcp").Skip(1).Select(l => l.Split(' ', StringSplitOptions.RemoveEmptyEntries)).Count(f => f[2].EndsWith(":13D8") && f[3] == "01"), 0, 2);
+
+        // the application starts again while the back office is down, and serves its pages
+        browser.Api("/api/MyAccount/BindCustomerTransferDetails", new { BookingID = "1" });
+        try
+        {
+            Process.Start("kill", File.ReadAllText(Path.Combine(SiteFixture.Root, ".run", "api.pid")).Trim()).WaitForExit();
+            File.SetLastWriteTimeUtc(Path.Combine(SiteFixture.Root, "002_RaldeviaWebsite/src/Raldevia.Website/Web.config"), DateTime.UtcNow);
+            for (int i = 0; i < 60 && Browser.Text(browser.Post("/api/MyAccount/GetCustomerTransferDetails", [])).Contains("success"); i++) Thread.Sleep(500); // until the session is gone with the old application
+            Assert.Equal(HttpStatusCode.OK, browser.Get("/lp/chennai/pg-in-chennai").StatusCode);
+        }
+        finally { SiteFixture.Run("start"); }
     }
 
     [Fact]

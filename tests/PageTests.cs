@@ -37,7 +37,10 @@ public class PageTests
             lead["hdnLocation"] = "Koramangala"; lead["hdnPropertyId"] = property;
             lead["hdnPropertyName"] = "Raldevia Koramangala"; lead["hdnURL"] = thankyou;
         }
-        string html = Text(browser.PostBack(url, browser.GetText(url), lead));
+        string html = Text(browser.PostBack(url, browser.GetText(url), new(lead) { ["txtMobileNumber"] = "" }));
+        Assert.Contains("Mobile number is required", html);
+        Assert.DoesNotContain("id=\"txtOtp\"", html);
+        html = Text(browser.PostBack(url, browser.GetText(url), lead));
         Assert.Contains("id=\"txtOtp\"", html);
         Assert.DoesNotContain("id=\"txtName\"", html);
         string first = SiteFixture.LastOtp(mobile);
@@ -77,8 +80,8 @@ public class PageTests
     public void MyAccountPagesAskSignedOutVisitorsToLogInAndLoginSendsCustomersToDashboard()
     {
         using var browser = new Browser();
-        foreach (string path in new[] { "/book", "/myaccount/profile.aspx", "/myaccount/transferbooking.aspx", "/KYC" })
-            Assert.Equal("/login?redirect=" + path, Target(browser.Get(path)));
+        foreach (string path in new[] { "/book?bid=1&room=2", "/myaccount/profile.aspx?tab=2&edit=1", "/myaccount/transferbooking.aspx?tid=1&room=2", "/KYC?step=1&doc=2" })
+            Assert.Equal(path, System.Web.HttpUtility.ParseQueryString(new Uri(Browser.Site + Target(browser.Get(path))).Query)["redirect"]);
         foreach (string path in new[] { "/login", "/signup", "/home.aspx", "/mydues", "/customeraccounts", "/offlinepayment", "/emailverification", "/emailidchange" })
             Assert.Equal(HttpStatusCode.OK, browser.Get(path).StatusCode);
 

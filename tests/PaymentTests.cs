@@ -62,6 +62,14 @@ public class PaymentTests
         Assert.Contains($"Tracking_Insert {{\"order_id\":\"{orderId}\",\"tracking_id\":\"T1\",\"Amount\":14000.00,\"isVerifiedResponse\":true,\"order_status\":\"Success\"", ApiLog());
 
         orderId = Order("RENTDUE");
+        HttpResponseMessage PayU(string status, string hash)
+        {
+            Choose(orderId, "PayU");
+            browser.GetText("/pg/PayU/RequestHandler.aspx");
+            return browser.Post("/pg/PayU/ResponseHandler.aspx", Form(("txnid", orderId), ("mihpayid", "P1"), ("amount", "14000.00"), ("status", status), ("hash", hash)));
+        }
+        Assert.Equal("/pg/cancellation.aspx?frm=RENTDUE&s=3", PayU("success", "forged").Headers.Location.OriginalString);
+        Assert.Equal("2", PostForm(Text(PayU("success", Sha512($"{PayUSalt}|success||||||2||1|1|2|asha@example.com|Asha|RENTDUE|14000.00|{orderId}|{PayUKey}"))))["order_status_id"]);
         Choose(orderId, "PayU");
         browser.GetText("/pg/PayU/RequestHandler.aspx");
         var failure = browser.Post("/pg/PayU/ResponseHandler.aspx", Form(("txnid", orderId), ("mihpayid", "P1"), ("amount", "14000.00"), ("status", "failure"),
@@ -75,6 +83,11 @@ public class PaymentTests
         Choose(orderId, "EazyPay");
         browser.Get("/pg/EazyPay/RequestHandler.aspx");
         Assert.Equal("/pg/cancellation.aspx?frm=RENTDUE&s=3", browser.Post("/pg/EazyPay/ResponseHandler.aspx", answer).Headers.Location.OriginalString);
+        var lower = new Dictionary<string, string>(answer) { ["Total Amount"] = "100.00", ["Transaction Amount"] = "100.00",
+            ["RS"] = Sha512($"{EazyPayId}|E000|U1|||100.00|100.00|2025-03-01 10:00:00|||UPI||{orderId}||{EazyPayKey}") };
+        Choose(orderId, "EazyPay");
+        browser.Get("/pg/EazyPay/RequestHandler.aspx");
+        Assert.Equal("/pg/cancellation.aspx?frm=RENTDUE&s=3", browser.Post("/pg/EazyPay/ResponseHandler.aspx", lower).Headers.Location.OriginalString);
         answer["RS"] = Sha512($"{EazyPayId}|E000|U1|||14000.00|14000.00|2025-03-01 10:00:00|||UPI||{orderId}||{EazyPayKey}");
         Choose(orderId, "EazyPay");
         browser.Get("/pg/EazyPay/RequestHandler.aspx");
@@ -92,7 +105,10 @@ public class PaymentTests
         foreach (string shown in new[] { ">Raldevia Aster<", ">A-102<", ">Twin Sharing<", "Rent: <span id=\"lblCheckinSectionRent\">14,000<", "Deposit: <span id=\"lblCheckinSectionDeposit\">14,000<", ">3 months<", $"href=\"/dashboard?movein={Encrypted("1")}\"" })
             Assert.Contains(shown, checkin);
 
-        string transfer = Order("TRANSFER", ("RoomID", 101), ("BookingFrom", "2025-04-01"));
+        string forged = Order("TRANSFER", ("RoomID", 101), ("BookingFrom", "2025-04-01"));
+        browser.Post("/pg/completion.aspx?frm=TRANSFER", Form(("order_id", forged), ("order_status_id", "2"), ("amountType", "2")));
+        Assert.DoesNotContain($"Tracking_Insert {{\"order_id\":\"{forged}\"", ApiLog());
+        string transfer = Order("TRANSFER", ("RoomID", 101), ("BookingFrom", "2025-04-01"), ("PaidAmount", 0));
         string moved = Text(browser.Post("/pg/completion.aspx?frm=TRANSFER", Form(("order_id", transfer), ("order_status_id", "2"), ("amountType", "2"))));
         Assert.Contains("TRANSFER SUCCESSFUL", moved);
         Assert.Contains("<span id=\"lblTransferSectionRoom\">A-101<", moved);

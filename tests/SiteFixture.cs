@@ -28,7 +28,7 @@ public sealed class SiteFixture : IDisposable
         if (started) Run("stop");
     }
 
-    static void Run(string verb)
+    internal static void Run(string verb)
     {
         using var process = Process.Start(new ProcessStartInfo("bash", $"site.sh {verb}") { WorkingDirectory = Root });
         process.WaitForExit();

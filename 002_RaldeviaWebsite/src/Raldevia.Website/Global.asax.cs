@@ -49,6 +49,8 @@ namespace Raldevia.Website
         void Application_Start(object sender, EventArgs e)
         {
             apiBaseUrl = System.Configuration.ConfigurationManager.AppSettings["apiBaseUrl"];            
+            publishPath = System.Configuration.ConfigurationManager.AppSettings["publishPath"];
+            utilityLog = new UtilityLog(null);
 
             if (System.Web.HttpRuntime.Cache["LocationMenu_Header"] == null)
             {

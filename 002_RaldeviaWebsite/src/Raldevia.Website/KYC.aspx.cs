@@ -13,7 +13,7 @@ namespace Raldevia.Website
         {
             if (!IsValidUserSession())
             {
-                Response.Redirect("/login?redirect=" + Request.Url.AbsolutePath + Request.Url.Query, false);
+                Response.Redirect("/login?redirect=" + Server.UrlEncode(Request.Url.AbsolutePath + Request.Url.Query), false);
             }
         }
     }

@@ -186,7 +186,7 @@ namespace Raldevia.Website
                 {
                     httpClientHandler.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
                 }
-                HttpClient client = new HttpClient(httpClientHandler);
+                using HttpClient client = new HttpClient(httpClientHandler);
                 JavaScriptSerializer ser = new JavaScriptSerializer();
                 var httpContent = new StringContent(postData, Encoding.UTF8, "application/json");
                 var response = client.PostAsync(uri, httpContent).Result.Content.ReadAsStringAsync().Result;
@@ -214,7 +214,7 @@ namespace Raldevia.Website
                 {
                     httpClientHandler.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
                 }
-                HttpClient client = new HttpClient(httpClientHandler);
+                using HttpClient client = new HttpClient(httpClientHandler);
                 JavaScriptSerializer ser = new JavaScriptSerializer();
                 var httpContent = new StringContent(postData, Encoding.UTF8, "application/json");
                 var response = client.PostAsync(uri, httpContent).Result.Content.ReadAsStringAsync().Result;

@@ -9,7 +9,7 @@ namespace Raldevia.Website.myaccount
             /* Validation of user session */
             if (!IsValidUserSession())
             {
-                Response.Redirect("/login?redirect=" + Request.Url.AbsolutePath + Request.Url.Query, false);
+                Response.Redirect("/login?redirect=" + Server.UrlEncode(Request.Url.AbsolutePath + Request.Url.Query), false);
             }
         }
     }

@@ -169,16 +169,16 @@ namespace Raldevia.Website.Common
             {
                 Global.utilityLog.LogErrorInfo(Ex, "ValidateOTP()");
             }
-            return IsValid;
+            return null;
         }
 
         internal void ClearOTPSession()
         {
             try
             {
-                if (Session["CustomerDetails"] != null)
+                if (Session["OTPSession"] != null)
                 {
-                    Session["CustomerDetails"] = null;
+                    Session["OTPSession"] = null;
                 }
             }
             catch (Exception ex)

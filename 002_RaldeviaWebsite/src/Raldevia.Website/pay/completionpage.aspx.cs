@@ -232,7 +232,7 @@ namespace Raldevia.Website
                 {
                     handler.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
                 }
-                var httpClient = new HttpClient(handler);
+                using var httpClient = new HttpClient(handler);
 
                 JavaScriptSerializer serializer = new JavaScriptSerializer();
                 var httpContent = new StringContent(json, Encoding.UTF8, "application/json");
@@ -269,7 +269,7 @@ namespace Raldevia.Website
                 {
                     handler.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
                 }
-                var httpClient = new HttpClient(handler);
+                using var httpClient = new HttpClient(handler);
 
                 JavaScriptSerializer serializer = new JavaScriptSerializer();
                 var httpContent = new StringContent(json, Encoding.UTF8, "application/json");

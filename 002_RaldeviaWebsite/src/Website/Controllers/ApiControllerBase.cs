@@ -22,7 +22,7 @@ namespace Raldevia.Website.Controllers
                     handler.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
                 }
 
-                HttpClient client = new HttpClient(handler);
+                using HttpClient client = new HttpClient(handler);
 
                 StringContent content = new StringContent(strInput, Encoding.UTF8, "application/json");
                 HttpResponseMessage response = client.PostAsync(uriRequest, content).Result;
@@ -70,7 +70,7 @@ namespace Raldevia.Website.Controllers
                     handler.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
                 }
 
-                HttpClient client = new HttpClient(handler);
+                using HttpClient client = new HttpClient(handler);
 
                 HttpResponseMessage response = client.GetAsync(uriRequest).Result;
                 return response;

@@ -60,6 +60,12 @@ namespace Raldevia.Website.lp.chennai
                     Session["objOtpDto"] = objOtp;
                     Session["objCustomerDto"] = objCustomerDto;
                 }
+                else
+                {
+                    lblInformation.CssClass = "error";
+                    lblInformation.Text = response.Message;
+                    return;
+                }
                 ScriptManager.RegisterStartupScript(this, this.GetType(), "callConversion", "gtag_report_conversion()", true);
                 ScriptManager.RegisterStartupScript(this, this.GetType(), "settimer", "settimer()", true);
 

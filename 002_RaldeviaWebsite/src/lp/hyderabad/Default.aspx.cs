@@ -61,6 +61,12 @@ namespace Raldevia.Website.lp.hyderabad
                     Session["objOtpDto"] = objOtp;
                     Session["objCustomerDto"] = objCustomerDto;
                 }
+                else
+                {
+                    lblInformation.CssClass = "error";
+                    lblInformation.Text = response.Message;
+                    return;
+                }
                 ScriptManager.RegisterStartupScript(this, this.GetType(), "callConversion", "gtag_report_conversion()", true);
                 ScriptManager.RegisterStartupScript(this, this.GetType(), "settimer", "settimer()", true);
 

@@ -31,7 +31,7 @@ namespace Raldevia.Website.pg
                         PaymentDto paymentDto = new PaymentDto();
                         paymentDto.order_id = Request.Form["order_id"];
                         DataTable dt;
-                        if (Request.Form["amountType"] != null && Request.Form["amountType"].ToString() == "2")
+                        if (Request.Form["amountType"] != null && Request.Form["amountType"].ToString() == "2" && Convert.ToDecimal((new PaymentGatewayBo().PaymentGateWay_References_GetByOrderId(paymentDto).Data as DataTable).Rows[0]["Amount"]) == 0)
                         {
                             paymentDto.order_status_id = 2;
                             paymentDto.order_status = PaymentStatus.SUCCESS.ToString();
@@ -374,21 +374,21 @@ namespace Raldevia.Website.pg
             {
                 Uri ApiUri = new Uri(Global.apiBaseUrl + "/api/PaymentGateway/DueCheckInPaymentTransactionCompletion");
                 string serializedResult = JsonConvert.SerializeObject(objPropertyDto);
-                HttpClient httpClient;
                 HttpClientHandler handler = new HttpClientHandler();
                 if (handler.SupportsAutomaticDecompression)
                 {
                     handler.AutomaticDecompression = DecompressionMethods.GZip | System.Net.DecompressionMethods.Deflate;
                 }
-                httpClient = new HttpClient(handler);
+                using HttpClient httpClient = new HttpClient(handler);
                 var serializer = new JavaScriptSerializer();
                 StringContent data_ = new StringContent(serializedResult, Encoding.UTF8, "application/json");
                 string result = httpClient.PostAsync(ApiUri, data_).Result.Content.ReadAsStringAsync().Result;
                 objOperationDetails = JsonConvert.DeserializeObject<PaymentResponseDto>(result.ToString());
                 return objOperationDetails;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Global.utilityLog.LogErrorInfo(ex, "pg.completion.SaveCheckinAndMonthlyDuePayments(order_id: " + objPropertyDto.order_id + ")");
                 objOperationDetails.Message = "Failed";
                 return objOperationDetails;
             }
@@ -401,21 +401,21 @@ namespace Raldevia.Website.pg
             {
                 Uri ApiUri = new Uri(Global.apiBaseUrl + "/api/PaymentGateway/ReservePaymentTransactionCompletion");
                 string serializedResult = JsonConvert.SerializeObject(objPropertyDto);
-                HttpClient httpClient;
                 HttpClientHandler handler = new HttpClientHandler();
                 if (handler.SupportsAutomaticDecompression)
                 {
                     handler.AutomaticDecompression = DecompressionMethods.GZip | System.Net.DecompressionMethods.Deflate;
                 }
-                httpClient = new HttpClient(handler);
+                using HttpClient httpClient = new HttpClient(handler);
                 var serializer = new JavaScriptSerializer();
                 StringContent data_ = new StringContent(serializedResult, Encoding.UTF8, "application/json");
                 string result = httpClient.PostAsync(ApiUri, data_).Result.Content.ReadAsStringAsync().Result;
                 objOperationDetails = JsonConvert.DeserializeObject<PaymentResponseDto>(result.ToString());
                 return objOperationDetails;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Global.utilityLog.LogErrorInfo(ex, "pg.completion.SaveReservationPayments(order_id: " + objPropertyDto.order_id + ")");
                 objOperationDetails.Message = "Failed";
                 return objOperationDetails;
             }
@@ -428,21 +428,21 @@ namespace Raldevia.Website.pg
             {
                 Uri ApiUri = new Uri(Global.apiBaseUrl + "/api/PaymentGateway/SaveTransferBooking");
                 string serializedResult = JsonConvert.SerializeObject(objPropertyDto);
-                HttpClient httpClient;
                 HttpClientHandler handler = new HttpClientHandler();
                 if (handler.SupportsAutomaticDecompression)
                 {
                     handler.AutomaticDecompression = DecompressionMethods.GZip | System.Net.DecompressionMethods.Deflate;
                 }
-                httpClient = new HttpClient(handler);
+                using HttpClient httpClient = new HttpClient(handler);
                 var serializer = new JavaScriptSerializer();
                 StringContent data_ = new StringContent(serializedResult, Encoding.UTF8, "application/json");
                 string result = httpClient.PostAsync(ApiUri, data_).Result.Content.ReadAsStringAsync().Result;
                 objOperationDetails = JsonConvert.DeserializeObject<PaymentResponseDto>(result.ToString());
                 return objOperationDetails;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Global.utilityLog.LogErrorInfo(ex, "pg.completion.SaveTransferBooking(order_id: " + objPropertyDto.order_id + ")");
                 objOperationDetails.Message = "Failed";
                 return objOperationDetails;
             }
@@ -483,16 +483,19 @@ namespace Raldevia.Website.pg
                         objCustomerDto.Amount = objPropertyDto.PaidAmount;
                         Uri ApiUri = new Uri(Global.apiBaseUrl + "/CRMapi/Utility/EbBillRechargeInsert");
                         string serializedResult = JsonConvert.SerializeObject(objCustomerDto);
-                        HttpClient httpClient;
                         HttpClientHandler handler = new HttpClientHandler();
                         if (handler.SupportsAutomaticDecompression)
                         {
                             handler.AutomaticDecompression = DecompressionMethods.GZip | System.Net.DecompressionMethods.Deflate;
                         }
-                        httpClient = new HttpClient(handler);
+                        using HttpClient httpClient = new HttpClient(handler);
                         var serializer = new JavaScriptSerializer();
                         StringContent data_ = new StringContent(serializedResult, Encoding.UTF8, "application/json");
                         string result = httpClient.PostAsync(ApiUri, data_).Result.Content.ReadAsStringAsync().Result;
+                        if (JsonConvert.DeserializeObject<Response>(result).Status.ToLower() != "success")
+                        {
+                            throw new Exception("EbBillRechargeInsert: " + result);
+                        }
                         lblDisplayDatetime.Text = DateTime.Now.ToString("hh:mm tt") + " on " + DateTime.Now.ToString("dd MMM yyyy");
                         lblTransactionId.Text = objPropertyDto.order_id;
                         lblAmount.Text = "Rs " + objPropertyDto.PaidAmount;
@@ -500,6 +503,8 @@ namespace Raldevia.Website.pg
                     catch (Exception ex)
                     {
                         Global.utilityLog.LogErrorInfo(ex, "EbBillRechargeInsert(order_id: " + Request.Form["order_id"] + ")");
+                        lblEbBillSectionInformation.Text = "PAYMENT FAILED";
+                        Response.Redirect("/pg/cancellation.aspx?frm=EbBillPayments", false);
                     }
                 }
                 else
@@ -550,13 +555,12 @@ namespace Raldevia.Website.pg
                 {
                     Uri ApiUri = new Uri(Global.apiBaseUrl + "/CRMapi/Food/UpdateFoodPaymentInfo");
                     string serializedResult = JsonConvert.SerializeObject(objPropertyDto);
-                    HttpClient httpClient;
                     HttpClientHandler handler = new HttpClientHandler();
                     if (handler.SupportsAutomaticDecompression)
                     {
                         handler.AutomaticDecompression = DecompressionMethods.GZip | System.Net.DecompressionMethods.Deflate;
                     }
-                    httpClient = new HttpClient(handler);
+                    using HttpClient httpClient = new HttpClient(handler);
                     var serializer = new JavaScriptSerializer();
                     StringContent data_ = new StringContent(serializedResult, Encoding.UTF8, "application/json");
                     string result = httpClient.PostAsync(ApiUri, data_).Result.Content.ReadAsStringAsync().Result;

@@ -1186,7 +1186,7 @@ namespace Raldevia.Website.Controllers
             {
                 RaldeviaWebsiteBase objRaldeviaWebsiteBase = new RaldeviaWebsiteBase();
                 OtpDto objOtpSessionDto = (OtpDto)objRaldeviaWebsiteBase.GetOTPSession();
-                if (objOtpSessionDto.OTP == otpDto.OTP || otpDto.OTP == 12345)
+                if (objOtpSessionDto.OTP == otpDto.OTP)
                 {
                     int typeId = objOtpSessionDto.TypeId;
                     CustomerDto objCustomerDto = new CustomerDto()

@@ -62,6 +62,12 @@ namespace Raldevia.Website.lp.bangalore
                     Session["objOtpDto"] = otpDto;
                     Session["objCustomerDto"] = objCustomerDto;
                 }
+                else
+                {
+                    lblInformation.CssClass = "error";
+                    lblInformation.Text = resp.Message;
+                    return;
+                }
 
                 ScriptManager.RegisterStartupScript(this, GetType(), "callConversion", "gtag_report_conversion()", true);
                 ScriptManager.RegisterStartupScript(this, GetType(), "settimer", "settimer()", true);

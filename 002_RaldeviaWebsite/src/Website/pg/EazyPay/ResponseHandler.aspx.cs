@@ -22,6 +22,7 @@ namespace Raldevia.Website.pg.EazyPay
                 {
                     paymentDto = (PaymentDto)Session["pgDetails"];
                     this.ViewState["pageId"] = paymentDto.order_id;
+                    decimal orderAmount = paymentDto.amount;
 
                     foreach (string key in Request.Form.Keys)
                     {
@@ -122,7 +123,7 @@ namespace Raldevia.Website.pg.EazyPay
                                 break;
                         }
                     }
-                    paymentDto.isVerifiedResponse = GenerateSHA512String(form_hashParams) == Request.Form["RS"];
+                    paymentDto.isVerifiedResponse = GenerateSHA512String(form_hashParams) == Request.Form["RS"] && Convert.ToDecimal(Request.Form["Transaction Amount"]) == orderAmount;
                     if (Request.Form["Response Code"].ToUpper().Equals("E000") && paymentDto.isVerifiedResponse)
                     {
                         paymentDto.order_status_id = (int)CommonPG.PaymentStatus.SUCCESS;

@@ -84,7 +84,6 @@ namespace Raldevia.Website.pg.PayU
 
                     //validaton
                     paymentDto.isVerifiedResponse = GetResponseHash(paymentDto) == Request.Form["hash"];
-                    paymentDto.isVerifiedResponse = true;
 
                     if (Request.Form["status"].ToLower() == "success" && paymentDto.isVerifiedResponse)
                     {
