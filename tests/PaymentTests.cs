@@ -62,36 +62,30 @@ public class PaymentTests
         Assert.Contains($"Tracking_Insert {{\"order_id\":\"{orderId}\",\"tracking_id\":\"T1\",\"Amount\":14000.00,\"isVerifiedResponse\":true,\"order_status\":\"Success\"", ApiLog());
 
         orderId = Order("RENTDUE");
-        HttpResponseMessage PayU(string status, string hash)
+        HttpResponseMessage PayU(string status, bool signed = true, string error = "")
         {
             Choose(orderId, "PayU");
             browser.GetText("/pg/PayU/RequestHandler.aspx");
-            return browser.Post("/pg/PayU/ResponseHandler.aspx", Form(("txnid", orderId), ("mihpayid", "P1"), ("amount", "14000.00"), ("status", status), ("hash", hash)));
+            return browser.Post("/pg/PayU/ResponseHandler.aspx", Form(("txnid", orderId), ("mihpayid", "P1"), ("amount", "14000.00"), ("status", status), ("error_message", error),
+                ("hash", signed ? Sha512($"{PayUSalt}|{status}||||||2||1|1|2|asha@example.com|Asha|RENTDUE|14000.00|{orderId}|{PayUKey}") : "forged")));
         }
-        Assert.Equal("/pg/cancellation.aspx?frm=RENTDUE&s=3", PayU("success", "forged").Headers.Location.OriginalString);
-        Assert.Equal("2", PostForm(Text(PayU("success", Sha512($"{PayUSalt}|success||||||2||1|1|2|asha@example.com|Asha|RENTDUE|14000.00|{orderId}|{PayUKey}"))))["order_status_id"]);
-        Choose(orderId, "PayU");
-        browser.GetText("/pg/PayU/RequestHandler.aspx");
-        var failure = browser.Post("/pg/PayU/ResponseHandler.aspx", Form(("txnid", orderId), ("mihpayid", "P1"), ("amount", "14000.00"), ("status", "failure"),
-            ("error_message", "Declined"), ("hash", Sha512($"{PayUSalt}|failure||||||2||1|1|2|asha@example.com|Asha|RENTDUE|14000.00|{orderId}|{PayUKey}"))));
-        Assert.Equal("/pg/cancellation.aspx?frm=RENTDUE&s=3", failure.Headers.Location.OriginalString);
+        Assert.Equal("/pg/cancellation.aspx?frm=RENTDUE&s=3", PayU("success", signed: false).Headers.Location.OriginalString);
+        Assert.Equal("2", PostForm(Text(PayU("success")))["order_status_id"]);
+        Assert.Equal("/pg/cancellation.aspx?frm=RENTDUE&s=3", PayU("failure", error: "Declined").Headers.Location.OriginalString);
         Assert.Contains($"UpdateStatusByOrderId {{\"OrderId\":\"{orderId}\",\"StatusId\":3,\"GatewayId\":2,\"MethodId\":2}}", ApiLog());
 
         orderId = Order("RENTDUE");
-        var answer = Form(("Response Code", "E000"), ("Unique Ref Number", "U1"), ("Total Amount", "14000.00"), ("Transaction Amount", "14000.00"),
-            ("Transaction Date", "2025-03-01 10:00:00"), ("Payment Mode", "UPI"), ("ReferenceNo", orderId), ("RS", "forged"));
-        Choose(orderId, "EazyPay");
-        browser.Get("/pg/EazyPay/RequestHandler.aspx");
-        Assert.Equal("/pg/cancellation.aspx?frm=RENTDUE&s=3", browser.Post("/pg/EazyPay/ResponseHandler.aspx", answer).Headers.Location.OriginalString);
-        var lower = new Dictionary<string, string>(answer) { ["Total Amount"] = "100.00", ["Transaction Amount"] = "100.00",
-            ["RS"] = Sha512($"{EazyPayId}|E000|U1|||100.00|100.00|2025-03-01 10:00:00|||UPI||{orderId}||{EazyPayKey}") };
-        Choose(orderId, "EazyPay");
-        browser.Get("/pg/EazyPay/RequestHandler.aspx");
-        Assert.Equal("/pg/cancellation.aspx?frm=RENTDUE&s=3", browser.Post("/pg/EazyPay/ResponseHandler.aspx", lower).Headers.Location.OriginalString);
-        answer["RS"] = Sha512($"{EazyPayId}|E000|U1|||14000.00|14000.00|2025-03-01 10:00:00|||UPI||{orderId}||{EazyPayKey}");
-        Choose(orderId, "EazyPay");
-        browser.Get("/pg/EazyPay/RequestHandler.aspx");
-        Assert.Equal("2", PostForm(Text(browser.Post("/pg/EazyPay/ResponseHandler.aspx", answer)))["order_status_id"]);
+        HttpResponseMessage EazyPay(string amount, bool signed = true)
+        {
+            Choose(orderId, "EazyPay");
+            browser.Get("/pg/EazyPay/RequestHandler.aspx");
+            return browser.Post("/pg/EazyPay/ResponseHandler.aspx", Form(("Response Code", "E000"), ("Unique Ref Number", "U1"), ("Total Amount", amount), ("Transaction Amount", amount),
+                ("Transaction Date", "2025-03-01 10:00:00"), ("Payment Mode", "UPI"), ("ReferenceNo", orderId),
+                ("RS", signed ? Sha512($"{EazyPayId}|E000|U1|||{amount}|{amount}|2025-03-01 10:00:00|||UPI||{orderId}||{EazyPayKey}") : "forged")));
+        }
+        Assert.Equal("/pg/cancellation.aspx?frm=RENTDUE&s=3", EazyPay("14000.00", signed: false).Headers.Location.OriginalString);
+        Assert.Equal("/pg/cancellation.aspx?frm=RENTDUE&s=3", EazyPay("100.00").Headers.Location.OriginalString);
+        Assert.Equal("2", PostForm(Text(EazyPay("14000.00")))["order_status_id"]);
     }
 
     [Fact]
