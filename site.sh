@@ -7,7 +7,7 @@ exec 3>&- # a caller's flock lock (fd 3) must not pass on to the daemons, or it 
 cd "$(dirname "$0")"
 ROOT="$PWD"
 RUN="$ROOT/.run"
-WEBROOT="$ROOT/002_RaldeviaWebsite/src/Raldevia.Website"
+WEBROOT="$ROOT/Raldevia.Website"
 wait_port() { for _ in $(seq 1 120); do (echo > /dev/tcp/127.0.0.1/$1) 2>/dev/null && return 0; sleep 0.5; done; echo "port $1 did not open" >&2; return 1; }
 stop() {
   for name in nginx mono api; do

@@ -24,7 +24,7 @@ public class HostTests
         try
         {
             Process.Start("kill", File.ReadAllText(Path.Combine(SiteFixture.Root, ".run", "api.pid")).Trim()).WaitForExit();
-            File.SetLastWriteTimeUtc(Path.Combine(SiteFixture.Root, "002_RaldeviaWebsite/src/Raldevia.Website/Web.config"), DateTime.UtcNow);
+            File.SetLastWriteTimeUtc(Path.Combine(SiteFixture.Root, "Raldevia.Website/Web.config"), DateTime.UtcNow);
             for (int i = 0; i < 60 && Browser.Text(browser.Post("/api/MyAccount/GetCustomerTransferDetails", [])).Contains("success"); i++) Thread.Sleep(500); // until the session is gone with the old application
             Assert.Equal(HttpStatusCode.OK, browser.Get("/lp/chennai/pg-in-chennai").StatusCode);
         }
