@@ -79,11 +79,11 @@ namespace Raldevia.Website.Common
                     File.Create(CurrentLogFile).Close();
                 }
                 using (var fs = new FileStream(CurrentLogFile, FileMode.Append, FileAccess.Write))
-                using (var sr = new StreamWriter(fs))
+                using (var sw = new StreamWriter(fs))
                 {
-                    sr.WriteLine(Message);
-                    sr.Flush();
-                    sr.Close();
+                    sw.WriteLine(Message);
+                    sw.Flush();
+                    sw.Close();
                     fs.Close();
                 }
                 return "Something went wrong!";
@@ -114,11 +114,11 @@ namespace Raldevia.Website.Common
                     File.Create(CurrentLogFile).Close();
                 }
                 using (var fs = new FileStream(CurrentLogFile, FileMode.Append, FileAccess.Write))
-                using (var sr = new StreamWriter(fs))
+                using (var sw = new StreamWriter(fs))
                 {
-                    sr.WriteLine(Message);
-                    sr.Flush();
-                    sr.Close();
+                    sw.WriteLine(Message);
+                    sw.Flush();
+                    sw.Close();
                     fs.Close();
                 }
                 return "Something went wrong!";

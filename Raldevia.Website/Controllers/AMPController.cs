@@ -346,7 +346,7 @@ namespace Raldevia.Website.Controllers
         [Route("api/AMP/VerifyOTPWithInsert"), HttpPost, ResponseType(typeof(RaldeVia.DataTransferObject.Response)), ActionName("VerifyOTPWithInsert")]
         public HttpResponseMessage VerifyOTP()
         {
-            string aa = string.Empty;
+            string resultMessage = string.Empty;
             try
             {
                 OtpDto objOtpFrm = new OtpDto();
@@ -358,7 +358,7 @@ namespace Raldevia.Website.Controllers
                 objOtpFrm.OTP = Convert.ToInt32(HttpContext.Current.Request.Form["txtOTP"]);
                 if (objOtpSess.OTP == objOtpFrm.OTP && HttpContext.Current.Session["objCustomerDto"] != null)
                 {
-                    aa = "Valid OTP";
+                    resultMessage = "Valid OTP";
                     RaldeVia.DataTransferObject.CustomerDto objCustomerDtoSession = (RaldeVia.DataTransferObject.CustomerDto)HttpContext.Current.Session["objCustomerDto"];
                     objCustomerDtoSession.id = objOtpSess.Id.ToString();
                     objCustomerDtoSession.Mobile_Number_Validated = true;
@@ -432,7 +432,7 @@ namespace Raldevia.Website.Controllers
                         Global.utilityLog.LogErrorInfo(ex, "VerifyOTP()");
                     }
                     //redirecting to the success page on valid OTP
-                    var resp = Request.CreateResponse(HttpStatusCode.OK, aa);
+                    var resp = Request.CreateResponse(HttpStatusCode.OK, resultMessage);
                     resp.Content.Headers.ContentType = new MediaTypeHeaderValue("text/json");
                     resp.Headers.Add("AMP-Redirect-To", Global.websiteURL + "search" + objCustomerDtoSession.RedirectURL);
                     resp.Headers.Add("AMP-Access-Control-Allow-Source-Origin", "*");
@@ -440,14 +440,14 @@ namespace Raldevia.Website.Controllers
                     return resp;
                 }
                 else
-                    aa = "Invalid OTP";
-                HttpError err = new HttpError(aa);
+                    resultMessage = "Invalid OTP";
+                HttpError err = new HttpError(resultMessage);
                 return Request.CreateResponse(HttpStatusCode.NotFound, err);
             }
             catch (Exception ex)
             {
-                aa = ex.Message;
-                HttpError err = new HttpError(aa);
+                resultMessage = ex.Message;
+                HttpError err = new HttpError(resultMessage);
                 return Request.CreateResponse(HttpStatusCode.ExpectationFailed, err);
             }
         }

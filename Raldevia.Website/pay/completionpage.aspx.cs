@@ -86,8 +86,8 @@ namespace Raldevia.Website
 
                     if (paydetails.TransactionType == "1")
                     {
-                        Response savetofwd = this.SaveReservationPayments(objPropertyDto);
-                        if (savetofwd.Message.ToLower() == "success")
+                        Response apiResponse = this.SaveReservationPayments(objPropertyDto);
+                        if (apiResponse.Message.ToLower() == "success")
                         {
                             Session["PaymentURL"] = null;
                         }
@@ -100,22 +100,22 @@ namespace Raldevia.Website
                     }
                     else
                     {
-                        PaymentResponseDto savetofwd = this.SaveCheckinAndMonthlyDuePayments(objPropertyDto);
-                        if (savetofwd.Message.ToLower() == "success")
+                        PaymentResponseDto apiResponse = this.SaveCheckinAndMonthlyDuePayments(objPropertyDto);
+                        if (apiResponse.Message.ToLower() == "success")
                         {
-                            if (savetofwd.Data.PaymentReturnType == 1)
+                            if (apiResponse.Data.PaymentReturnType == 1)
                             {
-                                string adcReceiptNumber = new Cryptography().Encrypt(((RallazoDto)savetofwd.Data).BookingID.ToString());
+                                string encryptedBookingId = new Cryptography().Encrypt(((RallazoDto)apiResponse.Data).BookingID.ToString());
                                 this.CheckinSection.Visible = true;
                                 this.lblPaidAmount.Text = INRDisplayFormat(objPropertyDto.PaidAmount.ToString(), false);
-                                this.lblTotalRent.Text = INRDisplayFormat(savetofwd.Data.TotalAmount.ToString(), false);
-                                this.lblRoom.Text = savetofwd.Data.RoomName;
-                                this.lblPropertyName.Text = savetofwd.Data.PropertyName;
-                                this.lblDeposit.Text = INRDisplayFormat(savetofwd.Data.Advance.ToString(), false);
-                                this.lbllockinperiod.Text = savetofwd.Data.LockinPeriod <= 1 ? savetofwd.Data.LockinPeriod.ToString() + " month" : savetofwd.Data.LockinPeriod.ToString() + " months";
-                                this.lblSharingType.Text = savetofwd.Data.RoomType;
-                                this.lblRent.Text = INRDisplayFormat(savetofwd.Data.SalesPrice.ToString(), false);
-                                ancmovein.Attributes.Add("href", "/dashboard?movein=" + adcReceiptNumber);
+                                this.lblTotalRent.Text = INRDisplayFormat(apiResponse.Data.TotalAmount.ToString(), false);
+                                this.lblRoom.Text = apiResponse.Data.RoomName;
+                                this.lblPropertyName.Text = apiResponse.Data.PropertyName;
+                                this.lblDeposit.Text = INRDisplayFormat(apiResponse.Data.Advance.ToString(), false);
+                                this.lbllockinperiod.Text = apiResponse.Data.LockinPeriod <= 1 ? apiResponse.Data.LockinPeriod.ToString() + " month" : apiResponse.Data.LockinPeriod.ToString() + " months";
+                                this.lblSharingType.Text = apiResponse.Data.RoomType;
+                                this.lblRent.Text = INRDisplayFormat(apiResponse.Data.SalesPrice.ToString(), false);
+                                ancmovein.Attributes.Add("href", "/dashboard?movein=" + encryptedBookingId);
                             }
                             Session["PaymentURL"] = null;
                             if (Session["CustomerDetails"] != null)
@@ -298,14 +298,14 @@ namespace Raldevia.Website
                 if (IsDecimal)
                 {
                     decimal amount = Convert.ToDecimal(Value);
-                    string annualy = amount.ToString("#,##0.00", CultureInfo.CreateSpecificCulture("hi-IN"));
-                    return annualy;
+                    string formatted = amount.ToString("#,##0.00", CultureInfo.CreateSpecificCulture("hi-IN"));
+                    return formatted;
                 }
                 else
                 {
                     decimal amount = Convert.ToDecimal(Value);
-                    string annualy = amount.ToString("#,##0", CultureInfo.CreateSpecificCulture("hi-IN"));
-                    return annualy;
+                    string formatted = amount.ToString("#,##0", CultureInfo.CreateSpecificCulture("hi-IN"));
+                    return formatted;
                 }
             }
             catch (Exception ex)

@@ -271,7 +271,7 @@ namespace Raldevia.Website.pg
                 {
                     if (objPropertyDto.IsRent == 0)
                     {
-                        string invoiceid = new Cryptography().Encrypt(objOperationDetails.Data.BookingID.ToString());
+                        string encryptedBookingId = new Cryptography().Encrypt(objOperationDetails.Data.BookingID.ToString());
                         CheckinSection.Visible = true;
                         ReservationSection.Visible = RentdueSection.Visible = EbBillSection.Visible = FoodGasmSection.Visible = false;
                         lblCheckinSectionPaidAmount.Text = INRDisplayFormat(objPropertyDto.PaidAmount.ToString(), false);
@@ -282,7 +282,7 @@ namespace Raldevia.Website.pg
                         lblCheckinSectionlockinperiod.Text = (objOperationDetails.Data.LockinPeriod > 1) ? objOperationDetails.Data.LockinPeriod + " months" : objOperationDetails.Data.LockinPeriod + " month";
                         lblCheckinSectionSharingType.Text = objOperationDetails.Data.RoomType;
                         lblCheckinSectionRent.Text = INRDisplayFormat(objOperationDetails.Data.SalesPrice.ToString(), false);
-                        ancmovein.Attributes.Add("href", "/dashboard?movein=" + invoiceid);
+                        ancmovein.Attributes.Add("href", "/dashboard?movein=" + encryptedBookingId);
                         if (Session["CustomerDetails"] != null)
                         {
                             CustomerDto objCustomerDto = (CustomerDto)Session["CustomerDetails"];
@@ -294,8 +294,8 @@ namespace Raldevia.Website.pg
                     {
                         if (Session["forcancelnotice"] != null)
                         {
-                            string newInvoiceID = new Cryptography().Encrypt(objOperationDetails.Data.BookingID.ToString());
-                            ancCancelNotice.Attributes.Add("href", "/dashboard?cancelnotice=" + newInvoiceID);
+                            string encryptedBookingId = new Cryptography().Encrypt(objOperationDetails.Data.BookingID.ToString());
+                            ancCancelNotice.Attributes.Add("href", "/dashboard?cancelnotice=" + encryptedBookingId);
                         }
                         else
                         {
@@ -324,7 +324,7 @@ namespace Raldevia.Website.pg
                 {
                     try
                     {
-                        string invoiceid = new Cryptography().Encrypt(objOperationDetails.Data.BookingID.ToString());
+                        string encryptedBookingId = new Cryptography().Encrypt(objOperationDetails.Data.BookingID.ToString());
 
                         TransferSection.Visible = true;
                         lblTransferSectionPaidAmount.Text = INRDisplayFormat(objPropertyDto.PaidAmount.ToString(), false);
@@ -335,13 +335,13 @@ namespace Raldevia.Website.pg
                         lblTransferSectionlockinperiod.Text = objOperationDetails.Data.LockinPeriodDays;
                         lblTransferSectionSharingType.Text = objOperationDetails.Data.RoomType;
                         lblTransferSectionRent.Text = INRDisplayFormat(objOperationDetails.Data.SalesPrice.ToString(), false);
-                        ancTransfermovein.Attributes.Add("href", "/dashboard?movein=" + invoiceid);
+                        ancTransfermovein.Attributes.Add("href", "/dashboard?movein=" + encryptedBookingId);
 
                         if (Session["CustomerDetails"] != null)
                         {
                             CustomerDto objCustomerDto = (CustomerDto)Session["CustomerDetails"];
                             objCustomerDto.BookingStatusId = (int)BookingStatus.Booked;
-                            objCustomerDto.BookingID = invoiceid;
+                            objCustomerDto.BookingID = encryptedBookingId;
                             Session["CustomerDetails"] = objCustomerDto;
                         }
 

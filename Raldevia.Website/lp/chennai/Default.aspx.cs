@@ -20,7 +20,7 @@ namespace Raldevia.Website.lp.chennai
             try
             {
                 Response response = new Response();
-                string scheduleVisitZohoLeadId = string.Empty;
+                string zohoLeadId = string.Empty;
                 objCustomerDto.TypeId = 1;
                 objCustomerDto.Mobile = txtMobileNumber.Text;
                 response = (Response)ApiControllerBase.PostAPICall(urlOtpVerification, objCustomerDto, ResponseType.ResponseObject);
@@ -54,9 +54,9 @@ namespace Raldevia.Website.lp.chennai
                     response = (Response)ApiControllerBase.PostAPICall(url, objCustomerDto, ResponseType.ResponseObject);
                     if (response.Status.ToLower() == "success")
                     {
-                        scheduleVisitZohoLeadId = response.Data.ToString();
+                        zohoLeadId = response.Data.ToString();
                     }
-                    objCustomerDto.ZohoLeadId = scheduleVisitZohoLeadId;
+                    objCustomerDto.ZohoLeadId = zohoLeadId;
                     Session["objOtpDto"] = objOtp;
                     Session["objCustomerDto"] = objCustomerDto;
                 }

@@ -24,7 +24,7 @@ namespace Raldevia.Website.pg.CCA
                     Global.utilityLog.LogCustomInfo("CCA.pgResponse:" + paymentDto.pgResponse);
                     NameValueCollection Params = new NameValueCollection();
                     string[] segments = paymentDto.pgResponse.Split('&');
-                    object insertResultId;
+                    object updateResult;
                     foreach (string seg in segments)
                     {
                         string[] parts = seg.Split('=');
@@ -53,20 +53,20 @@ namespace Raldevia.Website.pg.CCA
 
                     }
 
-                    insertResultId = new CommonPG().PaymentGateWay_PaymentResponseUpdate(paymentDto);
+                    updateResult = new CommonPG().PaymentGateWay_PaymentResponseUpdate(paymentDto);
 
                     Session["pgDetails"] = null;
                     Session.Remove("pgDetails");
                     if (paymentDto.order_status_id == 2)
                     {
-                        Hashtable hs = new Hashtable
+                        Hashtable fields = new Hashtable
                         {
                             { "order_id", paymentDto.order_id },
                             { "productinfo", paymentDto.productinfo },
                             { "order_status_id", paymentDto.order_status_id },
                             { "order_status", paymentDto.order_status },
                         };
-                        this.Page.Controls.Add(new LiteralControl(new CommonPG().PreparePOSTForm(hs, "/pg/completion.aspx?frm=" + paymentDto.productinfo)));
+                        this.Page.Controls.Add(new LiteralControl(new CommonPG().PreparePOSTForm(fields, "/pg/completion.aspx?frm=" + paymentDto.productinfo)));
                     }
                     else
                     {

@@ -12,7 +12,7 @@ namespace Raldevia.Website.pg.EazyPay
 
     public class EazyPayBase : Page
     {
-        protected string encryptFile(string textToEncrypt)
+        protected string Encrypt(string textToEncrypt)
         {
             RijndaelManaged objrij = new RijndaelManaged();
             objrij.Mode = CipherMode.ECB;

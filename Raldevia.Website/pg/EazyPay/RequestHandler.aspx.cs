@@ -55,13 +55,13 @@ namespace Raldevia.Website.pg.EazyPay
                     string actionUrl = Global.PaymentGateWay.EazyPay.PgURL + "?" + form_params;
 
                     string form_params_e = "merchantid=" + Global.PaymentGateWay.EazyPay.ICID +
-                        "&mandatory fields=" + encryptFile(mandatoryFields) +
-                        "&optional fields=" + encryptFile(optionalFields) +
-                        "&returnurl=" + encryptFile(Global.PaymentGateWay.EazyPay.ResponseURL.Trim()) +
-                        "&Reference No=" + encryptFile(paymentDto.order_id) +
-                        "&submerchantid=" + encryptFile(paymentDto.InvoiceId) +
-                        "&transaction amount=" + encryptFile(paymentDto.amount.ToString()) +
-                        "&paymode=" + encryptFile(paymentDto.EazyPay_paymode.ToString());
+                        "&mandatory fields=" + Encrypt(mandatoryFields) +
+                        "&optional fields=" + Encrypt(optionalFields) +
+                        "&returnurl=" + Encrypt(Global.PaymentGateWay.EazyPay.ResponseURL.Trim()) +
+                        "&Reference No=" + Encrypt(paymentDto.order_id) +
+                        "&submerchantid=" + Encrypt(paymentDto.InvoiceId) +
+                        "&transaction amount=" + Encrypt(paymentDto.amount.ToString()) +
+                        "&paymode=" + Encrypt(paymentDto.EazyPay_paymode.ToString());
 
                     string actionUrl_e = Global.PaymentGateWay.EazyPay.PgURL + "?" + form_params_e;
 

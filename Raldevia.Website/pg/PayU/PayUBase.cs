@@ -19,9 +19,9 @@ namespace Raldevia.Website.pg.PayU
 
             UnicodeEncoding UE = new UnicodeEncoding();
             byte[] hashValue;
-            SHA512Managed hashString = new SHA512Managed();
+            SHA512Managed sha512 = new SHA512Managed();
             string hex = "";
-            hashValue = hashString.ComputeHash(message);
+            hashValue = sha512.ComputeHash(message);
             foreach (byte x in hashValue)
             {
                 hex += String.Format("{0:x2}", x);

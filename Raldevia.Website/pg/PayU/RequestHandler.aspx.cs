@@ -40,7 +40,7 @@ namespace Raldevia.Website.pg.PayU
 
                     paymentDto.hash = GetRequestHash(paymentDto);
 
-                    Hashtable hash = new Hashtable(){
+                    Hashtable fields = new Hashtable(){
                         {"hash",paymentDto.hash},
                         {"txnid",paymentDto.order_id},
                         {"key",Global.PaymentGateWay.PayU.MerchantKey},
@@ -69,7 +69,7 @@ namespace Raldevia.Website.pg.PayU
                     };
 
                     Session["pgDetails"] = paymentDto;
-                    string strForm = (new CommonPG()).PreparePOSTForm(hash, Global.PaymentGateWay.PayU.PayUbaseURL + "/" + Global.PaymentGateWay.PayU.action);
+                    string strForm = (new CommonPG()).PreparePOSTForm(fields, Global.PaymentGateWay.PayU.PayUbaseURL + "/" + Global.PaymentGateWay.PayU.action);
                     Page.Controls.Add(new LiteralControl(strForm));
                 }
                 else

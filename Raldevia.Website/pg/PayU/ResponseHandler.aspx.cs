@@ -106,14 +106,14 @@ namespace Raldevia.Website.pg.PayU
 
                     if (paymentDto.order_status_id == (int)CommonPG.PaymentStatus.SUCCESS)
                     {
-                        Hashtable hash = new Hashtable(){
+                        Hashtable fields = new Hashtable(){
                             {"order_id",paymentDto.order_id},
                             {"productinfo",paymentDto.productinfo},
                             {"order_status_id",paymentDto.order_status_id},
                             {"order_status",paymentDto.order_status}
                         };
 
-                        string strForm = (new CommonPG()).PreparePOSTForm(hash, "/pg/completion.aspx?frm=" + paymentDto.productinfo);
+                        string strForm = (new CommonPG()).PreparePOSTForm(fields, "/pg/completion.aspx?frm=" + paymentDto.productinfo);
                         Page.Controls.Add(new LiteralControl(strForm));
                     }
                     else
