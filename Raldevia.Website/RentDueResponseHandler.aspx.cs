@@ -39,8 +39,7 @@ namespace Raldevia.Website
                         Params.Add(Key, Value);
                     }
                 }
-                RaldeVia.DataTransferObject.PaymentDto objPaymentDto = new RaldeVia.DataTransferObject.PaymentDto();
-                objPaymentDto = BindDtoObjects(Params);
+                RaldeVia.DataTransferObject.PaymentDto objPaymentDto = BindDtoObjects(Params);
                 var IsMigration = Convert.ToInt32(objPaymentDto.PaymentApp) == 2 || Convert.ToInt32(objPaymentDto.PaymentApp) == 3;
                 if (!IsMigration && Session["order_id"] != null && objPaymentDto.order_id != Session["order_id"].ToString())
                 {
@@ -110,7 +109,6 @@ namespace Raldevia.Website
         private RaldeVia.DataTransferObject.PaymentDto BindDtoObjects(NameValueCollection Params)
         {
             RaldeVia.DataTransferObject.PaymentDto objPaymentDto = new RaldeVia.DataTransferObject.PaymentDto();
-            RaldeVia.DataTransferObject.PropertyDto objPropertyDto = new RaldeVia.DataTransferObject.PropertyDto();
             try
             {
                 for (int i = 0; i < Params.Count; i++)
@@ -187,7 +185,6 @@ namespace Raldevia.Website
                     httpClientHandler.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
                 }
                 using HttpClient client = new HttpClient(httpClientHandler);
-                JavaScriptSerializer ser = new JavaScriptSerializer();
                 var httpContent = new StringContent(postData, Encoding.UTF8, "application/json");
                 var response = client.PostAsync(uri, httpContent).Result.Content.ReadAsStringAsync().Result;
                 objResponseDto = JsonConvert.DeserializeObject<RaldeVia.DataTransferObject.PaymentResponseDto>(response.ToString());

@@ -35,7 +35,7 @@ namespace Raldevia.Website.Common
                 {
                     CreateLocationMenuCache();
                 }
-                Response response = (Response)Newtonsoft.Json.JsonConvert.DeserializeObject<Response>(HttpRuntime.Cache["LocationMenu_Header"].ToString());
+                Response response = Newtonsoft.Json.JsonConvert.DeserializeObject<Response>(HttpRuntime.Cache["LocationMenu_Header"].ToString());
                 DataTable dt = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(response.Data.ToString(), (typeof(DataTable)));
 
                 foreach (DataRow row in dt.Rows)

@@ -350,7 +350,7 @@ namespace Raldevia.Website.Controllers
             try
             {
                 OtpDto objOtpFrm = new OtpDto();
-                var objRes = new RaldeVia.DataTransferObject.Response();
+                RaldeVia.DataTransferObject.Response objRes;
 
                 RaldeviaWebsiteBase objRaldeViaWebsiteBase = new RaldeviaWebsiteBase();
                 OtpDto objOtpSess = (OtpDto)objRaldeViaWebsiteBase.GetOTPSession();

@@ -56,9 +56,7 @@ namespace Raldevia.Website.Controllers
                 if (response.Status.ToLower() == "success")
                 {
                     CustomerDtoList customers = JsonConvert.DeserializeObject<CustomerDtoList>(response.Data.ToString());
-                    CustomerDto objCustomerDto = new CustomerDto();
-                   
-                    objCustomerDto = customers.CustomerDetails[0];
+                    CustomerDto objCustomerDto = customers.CustomerDetails[0];
                     objCustomerDto.RedirectURL = objPropertyDto.RedirectURL;
                     objRaldeviaWebsiteBase.CreateUserSession(objCustomerDto);
                 }
@@ -171,10 +169,9 @@ namespace Raldevia.Website.Controllers
             try
             {
                 RaldeviaWebsiteBase objRaldeviaWebsiteBase = new RaldeviaWebsiteBase();
-                CustomerDto objCustomerDto = new CustomerDto();
                 if (objRaldeviaWebsiteBase.GetUserSession() != null && !string.IsNullOrEmpty(Convert.ToString(PropertyDto.CustomerID)))
                 {
-                    objCustomerDto = (CustomerDto)objRaldeviaWebsiteBase.GetUserSession();
+                    CustomerDto objCustomerDto = (CustomerDto)objRaldeviaWebsiteBase.GetUserSession();
                     if (objCustomerDto.IsEmailVerified)
                         PropertyDto.Email = objCustomerDto.EmailID;
                     else
@@ -1838,7 +1835,7 @@ namespace Raldevia.Website.Controllers
             try
             {
                 RaldeviaWebsiteBase objRaldeviaWebsiteBase = new RaldeviaWebsiteBase();
-                CustomerDto customerObj = (CustomerDto)new RaldeviaWebsiteBase().GetUserSession();
+                CustomerDto customerObj = (CustomerDto)objRaldeviaWebsiteBase.GetUserSession();
                 customerObj.IsStayingAlone = propertyDto.IsStayingAlone;
                 objRaldeviaWebsiteBase.CreateUserSession(customerObj);
                 return PostAPICall("CRMapi/PropertyCRM/CoTenantMoveInResponse", propertyDto);

@@ -7,7 +7,6 @@ using System.Net.Http;
 using Raldevia.BusinessObjects;
 using RaldeVia.DataTransferObject;
 using Raldevia.Website.Common;
-using System.Net.Http;
 using System.Web;
 using System.Web.Http;
 using System.Web.Http.Description;
@@ -415,7 +414,6 @@ public class RaldeviaController : ApiControllerBase
   {
    try
    {
-    RaldeviaWebsiteBase objRaldeviaWebsiteBase = new RaldeviaWebsiteBase();
     var objResult = (Response)PostAPICall("CRMapi/WhatsApp/WhatsAppCustomerOptOut", objCustomerDto, ResponseType.ResponseObject);
     return objResult;
    }
@@ -440,7 +438,6 @@ public class RaldeviaController : ApiControllerBase
   {
    try
    {
-    RaldeviaWebsiteBase objRaldeviaWebsiteBase = new RaldeviaWebsiteBase();
     var objResult = (Response)PostAPICall("CRMapi/WhatsApp/SendWhatsAppMessage", objCustomerDto, ResponseType.ResponseObject);
     return objResult;
    }

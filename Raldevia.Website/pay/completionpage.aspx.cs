@@ -51,8 +51,7 @@ namespace Raldevia.Website
                         }
                     }
 
-                    PaymentDto paydetails = new PaymentDto();
-                    paydetails = this.BindDtoObjects(Params);                    
+                    PaymentDto paydetails = this.BindDtoObjects(Params);                    
                     bool isAndroidPayment = Convert.ToInt32(paydetails.PaymentApp) == 2 || Convert.ToInt32(paydetails.PaymentApp) == 3;
                     if (!isAndroidPayment && Session["order_id"] != null && paydetails.order_id != Session["order_id"].ToString())
                     {
@@ -82,7 +81,7 @@ namespace Raldevia.Website
                     }
                     long InvoiceId = Convert.ToInt64(paydetails.InvoiceId);
                     objPropertyDto.InvoiceId = InvoiceId;
-                    ((RallazoDto)objPropertyDto).BookingID = Convert.ToInt64(paydetails.BookingId);
+                    objPropertyDto.BookingID = Convert.ToInt64(paydetails.BookingId);
 
                     if (paydetails.TransactionType == "1")
                     {
@@ -105,7 +104,7 @@ namespace Raldevia.Website
                         {
                             if (apiResponse.Data.PaymentReturnType == 1)
                             {
-                                string encryptedBookingId = new Cryptography().Encrypt(((RallazoDto)apiResponse.Data).BookingID.ToString());
+                                string encryptedBookingId = new Cryptography().Encrypt(apiResponse.Data.BookingID.ToString());
                                 this.CheckinSection.Visible = true;
                                 this.lblPaidAmount.Text = INRDisplayFormat(objPropertyDto.PaidAmount.ToString(), false);
                                 this.lblTotalRent.Text = INRDisplayFormat(apiResponse.Data.TotalAmount.ToString(), false);
@@ -148,7 +147,6 @@ namespace Raldevia.Website
         private PaymentDto BindDtoObjects(NameValueCollection Params)
         {
             PaymentDto objPayDto = new PaymentDto();
-            PropertyDto objPropertyDto = new PropertyDto();
             try
             {
                 for (int i = 0; i < Params.Count; i++)
@@ -234,7 +232,6 @@ namespace Raldevia.Website
                 }
                 using var httpClient = new HttpClient(handler);
 
-                JavaScriptSerializer serializer = new JavaScriptSerializer();
                 var httpContent = new StringContent(json, Encoding.UTF8, "application/json");
                 var httpResponse = httpClient.PostAsync(uriAddress, httpContent).Result;
                 string result = httpResponse.Content.ReadAsStringAsync().Result;

@@ -380,7 +380,6 @@ namespace Raldevia.Website.pg
                     handler.AutomaticDecompression = DecompressionMethods.GZip | System.Net.DecompressionMethods.Deflate;
                 }
                 using HttpClient httpClient = new HttpClient(handler);
-                var serializer = new JavaScriptSerializer();
                 StringContent data_ = new StringContent(serializedResult, Encoding.UTF8, "application/json");
                 string result = httpClient.PostAsync(ApiUri, data_).Result.Content.ReadAsStringAsync().Result;
                 objOperationDetails = JsonConvert.DeserializeObject<PaymentResponseDto>(result.ToString());
@@ -407,7 +406,6 @@ namespace Raldevia.Website.pg
                     handler.AutomaticDecompression = DecompressionMethods.GZip | System.Net.DecompressionMethods.Deflate;
                 }
                 using HttpClient httpClient = new HttpClient(handler);
-                var serializer = new JavaScriptSerializer();
                 StringContent data_ = new StringContent(serializedResult, Encoding.UTF8, "application/json");
                 string result = httpClient.PostAsync(ApiUri, data_).Result.Content.ReadAsStringAsync().Result;
                 objOperationDetails = JsonConvert.DeserializeObject<PaymentResponseDto>(result.ToString());
@@ -434,7 +432,6 @@ namespace Raldevia.Website.pg
                     handler.AutomaticDecompression = DecompressionMethods.GZip | System.Net.DecompressionMethods.Deflate;
                 }
                 using HttpClient httpClient = new HttpClient(handler);
-                var serializer = new JavaScriptSerializer();
                 StringContent data_ = new StringContent(serializedResult, Encoding.UTF8, "application/json");
                 string result = httpClient.PostAsync(ApiUri, data_).Result.Content.ReadAsStringAsync().Result;
                 objOperationDetails = JsonConvert.DeserializeObject<PaymentResponseDto>(result.ToString());
@@ -489,7 +486,6 @@ namespace Raldevia.Website.pg
                             handler.AutomaticDecompression = DecompressionMethods.GZip | System.Net.DecompressionMethods.Deflate;
                         }
                         using HttpClient httpClient = new HttpClient(handler);
-                        var serializer = new JavaScriptSerializer();
                         StringContent data_ = new StringContent(serializedResult, Encoding.UTF8, "application/json");
                         string result = httpClient.PostAsync(ApiUri, data_).Result.Content.ReadAsStringAsync().Result;
                         if (JsonConvert.DeserializeObject<Response>(result).Status.ToLower() != "success")
@@ -529,7 +525,7 @@ namespace Raldevia.Website.pg
                     lblOfflineSectionInformation.Text = "Transaction Successful";
                     lblOfflineTransactionID.Text = objPropertyDto.order_id;
                     lblTransactionDate.Text = objPropertyDto.Date;
-                    lblTransactionAmount.Text = "Rs. " + INRDisplayFormat((object)objPropertyDto.PaidAmount, false);
+                    lblTransactionAmount.Text = "Rs. " + INRDisplayFormat(objPropertyDto.PaidAmount, false);
                     dvOfflinePaymentSection.Visible = true;
                 }
                 else
@@ -561,14 +557,13 @@ namespace Raldevia.Website.pg
                         handler.AutomaticDecompression = DecompressionMethods.GZip | System.Net.DecompressionMethods.Deflate;
                     }
                     using HttpClient httpClient = new HttpClient(handler);
-                    var serializer = new JavaScriptSerializer();
                     StringContent data_ = new StringContent(serializedResult, Encoding.UTF8, "application/json");
                     string result = httpClient.PostAsync(ApiUri, data_).Result.Content.ReadAsStringAsync().Result;
 
                     lblFoodSectionHeader.Text = "Transaction Successful";
                     lblFoodTransactionId.Text = objPropertyDto.order_id;
                     lblFoodDisplayDatetime.Text = objPropertyDto.Date;
-                    lblFoodAmount.Text = "Rs. " + INRDisplayFormat((object)objPropertyDto.PaidAmount, false);
+                    lblFoodAmount.Text = "Rs. " + INRDisplayFormat(objPropertyDto.PaidAmount, false);
                 }
                 else
                 {

@@ -85,13 +85,10 @@ namespace Raldevia.Website.lp.Common
                     CustomerDto objCustomer = (CustomerDto)HttpContext.Current.Session["objCustomerDto"];
                     objCustomer.TypeId = 1;
                     OtpDto objOtp = (OtpDto)HttpContext.Current.Session["objOtpDto"];
-                    Response response = new Response();
-
-                    response = (Response)ApiControllerBase.PostAPICall(urlOtpVerification, objCustomer, ResponseType.ResponseObject);
+                    Response response = (Response)ApiControllerBase.PostAPICall(urlOtpVerification, objCustomer, ResponseType.ResponseObject);
 
                     if (response.Status.ToLower() == "success")
                     {
-                        OtpDto newOtp = new OtpDto();
                         HttpContext.Current.Session["objOtpDto"] = null;
                         objOtp = JsonConvert.DeserializeObject<OtpDto>(response.Data.ToString());
                         HttpContext.Current.Session["objOtpDto"] = objOtp;

@@ -21,7 +21,7 @@ namespace Raldevia.Website.lp.bangalore
         {
             try
             {
-                Response resp = new Response();
+                Response resp;
                 string LeadId = string.Empty;
                 objCustomerDto.TypeId = 1;
                 objCustomerDto.Mobile = txtMobileNumber.Text;
@@ -128,7 +128,7 @@ namespace Raldevia.Website.lp.bangalore
                     objCustomerDto.Mobile_Number_Validated = true;
                     objCustomerDto.LeadType = ddlProperty.SelectedIndex > 0 ? "Schedule Visit" : "";
 
-                    Response resp = new Response();
+                    Response resp;
                     try
                     {
                         resp = (Response)Controllers.ApiControllerBase.PostAPICall(urlOtpVerification, objCustomerDto, Controllers.ResponseType.ResponseObject);

@@ -20,7 +20,7 @@ namespace Raldevia.Website.lp.hyderabad
         {
             try
             {
-                Response response = new Response();
+                Response response;
                 string zohoLeadId = string.Empty;
                 objCustomerDto.TypeId = 1;
                 objCustomerDto.Mobile = txtMobileNumber.Text;
@@ -133,7 +133,7 @@ namespace Raldevia.Website.lp.hyderabad
                         objCustomer.Mobile_Number_Validated = true;
                         objCustomer.LeadType = ddlProperty.SelectedIndex > 0 ? "Schedule Visit" : "";
 
-                        Response response = new Response();
+                        Response response;
                         try
                         {
                             response = (Response)ApiControllerBase.PostAPICall(urlOtpVerification, objCustomer, ResponseType.ResponseObject);

@@ -68,11 +68,6 @@ namespace Raldevia.Website.pg.CCA
 
                     string encRequest = (new CCACrypto()).Encrypt(form_fields, Global.PaymentGateWay.CCAvenue.WorkingKey);
 
-                    Hashtable hash = new Hashtable(){
-                        {"encRequest",encRequest},
-                        {"access_code",Global.PaymentGateWay.CCAvenue.AccessCode}
-                        };
-
                     Session["pgDetails"] = paymentDto;
 
                     iframeSrc = Global.PaymentGateWay.CCAvenue.PgURL + "&encRequest=" + encRequest + "&access_code=" + Global.PaymentGateWay.CCAvenue.AccessCode;

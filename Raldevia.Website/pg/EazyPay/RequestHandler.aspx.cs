@@ -43,17 +43,6 @@ namespace Raldevia.Website.pg.EazyPay
                     //Optional Fields(optional fields contains additional fields which can be assigned by the merchants; in case the merchants do not have optional fields they can assign the place-holders herewith)
                     string optionalFields = paymentDto.firstname + "|" + paymentDto.mobile + "|" + paymentDto.email + "|NA|NA";
 
-                    string form_params = "merchantid=" + Global.PaymentGateWay.EazyPay.ICID +
-                        "&mandatory fields=" + mandatoryFields +
-                        "&optional fields=" + optionalFields +
-                        "&returnurl=" + Global.PaymentGateWay.EazyPay.ResponseURL.Trim() +
-                        "&Reference No=" + paymentDto.order_id +
-                        "&submerchantid=" + paymentDto.InvoiceId +
-                        "&transaction amount=" + paymentDto.amount.ToString() +
-                        "&paymode=" + paymentDto.EazyPay_paymode.ToString();
-
-                    string actionUrl = Global.PaymentGateWay.EazyPay.PgURL + "?" + form_params;
-
                     string form_params_e = "merchantid=" + Global.PaymentGateWay.EazyPay.ICID +
                         "&mandatory fields=" + Encrypt(mandatoryFields) +
                         "&optional fields=" + Encrypt(optionalFields) +

@@ -17,7 +17,6 @@ namespace Raldevia.Website.pg.PayU
 
             byte[] message = Encoding.UTF8.GetBytes(text);
 
-            UnicodeEncoding UE = new UnicodeEncoding();
             byte[] hashValue;
             SHA512Managed sha512 = new SHA512Managed();
             string hex = "";
