@@ -94,7 +94,7 @@ namespace Raldevia.Website
                             if (Session["CustomerDetails"] != null)
                             {
                                  RaldeVia.DataTransferObject.CustomerDto objCustomerDto = (RaldeVia.DataTransferObject.CustomerDto)Session["CustomerDetails"];
-                                 objCustomerDto.BookingStatusId = 2;
+                                 objCustomerDto.BookingStatusId = (int)pg.CommonPG.BookingStatus.Reservation;
                                  objCustomerDto.BookingID = bookingID;
                                  Session["CustomerDetails"] = objCustomerDto;
                             }

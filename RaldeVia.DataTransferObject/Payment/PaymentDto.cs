@@ -282,40 +282,40 @@ namespace RaldeVia.DataTransferObject
                 _pg_method_id = value;
                 switch (_pg_method_id)
                 {
-                    case 1://Netbanking
+                    case (int)PaymentMethod.NetBanking:
                         PayU_drop_category = "CC,DC,EMI,CASH,UPI";
                         PayU_pg_default = "NB";
-                        EazyPay_paymode = 3;
+                        EazyPay_paymode = (int)Paymode_Easypay.NetBanking;
                         break;
-                    case 2://DebitCard
+                    case (int)PaymentMethod.DebitCards:
                         PayU_drop_category = "CC,NB,EMI,CASH,UPI";
                         PayU_pg_default = "DC";
-                        EazyPay_paymode = 4;
+                        EazyPay_paymode = (int)Paymode_Easypay.DebitCard;
                         break;
-                    case 3://CreditCard
+                    case (int)PaymentMethod.CreditCards:
                         PayU_drop_category = "DC,NB,EMI,CASH,UPI";
                         PayU_pg_default = "CC";
-                        EazyPay_paymode = 5;
+                        EazyPay_paymode = (int)Paymode_Easypay.CreditCard;
                         break;
-                    case 4://UPI
+                    case (int)PaymentMethod.UPI:
                         PayU_drop_category = "CC,DC,NB,EMI,CASH";
                         PayU_pg_default = "UPI";
-                        EazyPay_paymode = 6;
+                        EazyPay_paymode = (int)Paymode_Easypay.UPI;
                         break;
-                    case 5://Cash
+                    case (int)PaymentMethod.CashWallets:
                         PayU_drop_category = "CC,DC,NB,EMI,UPI";
                         PayU_pg_default = "CASH";
-                        EazyPay_paymode = 0;
+                        EazyPay_paymode = (int)Paymode_Easypay.Cash;
                         break;
-                    case 6://EMI
+                    case (int)PaymentMethod.EMIOptions:
                         PayU_drop_category = "CC,DC,NB,CASH,UPI";
                         PayU_pg_default = "EMI";
-                        EazyPay_paymode = 9;
+                        EazyPay_paymode = (int)Paymode_Easypay.All;
                         break;
                     default:
                         PayU_drop_category = string.Empty;
                         PayU_pg_default = string.Empty;
-                        EazyPay_paymode = 9;
+                        EazyPay_paymode = (int)Paymode_Easypay.All;
                         break;
                 }
             }

@@ -120,7 +120,7 @@ namespace Raldevia.Website
                             if (Session["CustomerDetails"] != null)
                             {
                                 CustomerDto CustInfo = (CustomerDto)(Session["CustomerDetails"]);
-                                CustInfo.BookingStatusId = 1;
+                                CustInfo.BookingStatusId = (int)pg.CommonPG.BookingStatus.Booked;
                                 Session["CustomerDetails"] = CustInfo;
                             }
                         }

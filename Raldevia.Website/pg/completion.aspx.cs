@@ -33,7 +33,7 @@ namespace Raldevia.Website.pg
                         DataTable dt;
                         if (Request.Form["amountType"] != null && Request.Form["amountType"].ToString() == "2" && Convert.ToDecimal((new PaymentGatewayBo().PaymentGateWay_References_GetByOrderId(paymentDto).Data as DataTable).Rows[0]["Amount"]) == 0)
                         {
-                            paymentDto.order_status_id = 2;
+                            paymentDto.order_status_id = (int)PaymentStatus.SUCCESS;
                             paymentDto.order_status = PaymentStatus.SUCCESS.ToString();
                             paymentDto.transaction_id = paymentDto.order_id;
                             paymentDto.bank_ref_no = "Transfer - " + paymentDto.order_id;

@@ -39,12 +39,12 @@ namespace Raldevia.Website.pg.CCA
                     paymentDto.isVerifiedResponse = ViewState["pageId"].ToString() == paymentDto.order_id;
                     if (paymentDto.order_status.ToLower() == "success" && paymentDto.isVerifiedResponse)
                     {
-                        paymentDto.order_status_id = 2;
+                        paymentDto.order_status_id = (int)CommonPG.PaymentStatus.SUCCESS;
                         paymentDto.order_status = CommonPG.PaymentStatus.SUCCESS.ToString();
                     }
                     else
                     {
-                        paymentDto.order_status_id = 3;
+                        paymentDto.order_status_id = (int)CommonPG.PaymentStatus.FAILURE;
                         paymentDto.order_status = CommonPG.PaymentStatus.FAILURE.ToString();
                         if (!paymentDto.isVerifiedResponse)
                         {
@@ -57,7 +57,7 @@ namespace Raldevia.Website.pg.CCA
 
                     Session["pgDetails"] = null;
                     Session.Remove("pgDetails");
-                    if (paymentDto.order_status_id == 2)
+                    if (paymentDto.order_status_id == (int)CommonPG.PaymentStatus.SUCCESS)
                     {
                         Hashtable fields = new Hashtable
                         {
