@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using System.Collections.Specialized;
 using CCA.Util;
 using Newtonsoft.Json;
-using System.Web.Script.Serialization;
 using Pritevik.RaldeViaAdmin;
 using System.Net;
 

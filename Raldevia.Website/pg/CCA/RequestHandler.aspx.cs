@@ -4,7 +4,6 @@ namespace Raldevia.Website.pg.CCA
     using Raldevia.BusinessObjects;
     using RaldeVia.DataTransferObject;
     using System;
-    using System.Collections;
     using System.Data;
     using System.Web;
     using System.Web.UI;
