@@ -190,8 +190,9 @@ namespace Raldevia.Website
                 objResponseDto = JsonConvert.DeserializeObject<RaldeVia.DataTransferObject.PaymentResponseDto>(response.ToString());
                 return objResponseDto;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Global.utilityLog.LogErrorInfo(ex, "RentDueResponseHandler.SaveCheckinAndMonthlyDuePayments(order_id: " + objPropertyDto.order_id + ")");
                 objResponseDto.Message = "Failed";
                 return objResponseDto;
             }
@@ -218,8 +219,9 @@ namespace Raldevia.Website
                 objResponseDto = (RaldeVia.DataTransferObject.Response)ser.Deserialize(response, typeof(RaldeVia.DataTransferObject.Response));
                 return objResponseDto;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Global.utilityLog.LogErrorInfo(ex, "RentDueResponseHandler.SaveReservationPayments(order_id: " + objPropertyDto.order_id + ")");
                 objResponseDto.Message = "Failed";
                 return objResponseDto;
             }

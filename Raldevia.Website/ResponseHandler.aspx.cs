@@ -219,8 +219,9 @@ namespace Raldevia.Website
                 objResponseDto = JsonConvert.DeserializeObject<RaldeVia.DataTransferObject.PaymentResponseDto>(response.ToString());
                 return objResponseDto;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Global.utilityLog.LogErrorInfo(ex, "ResponseHandler.SaveReservationPayments(order_id: " + objPropertyDto.order_id + ")");
                 objResponseDto.Message = "Failed";
                 return objResponseDto;
             }

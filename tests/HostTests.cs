@@ -27,6 +27,13 @@ public class HostTests
             File.SetLastWriteTimeUtc(Path.Combine(SiteFixture.Root, "Raldevia.Website/Web.config"), DateTime.UtcNow);
             for (int i = 0; i < 60 && Browser.Text(browser.Post("/api/MyAccount/GetCustomerTransferDetails", [])).Contains("success"); i++) Thread.Sleep(500); // until the session is gone with the old application
             Assert.Equal(HttpStatusCode.OK, browser.Get("/lp/chennai/pg-in-chennai").StatusCode);
+            // calls to the down back office fail as failures: a forwarded call, the location menu (not cached from a failed call), and a gateway answer that can't be recorded is logged
+            Assert.Equal("failed", (string)browser.Api("/api/Raldevia/GetPropertiesOfTheMonth", new { City = "Chennai" })["Status"]);
+            Assert.Equal("failed", (string)browser.Api("/api/Raldevia/LoadHeaderLocationMenu")["Status"]);
+            int Logged() => Directory.GetFiles(Path.Combine(SiteFixture.Root, ".run"), "*Logs*").Sum(f => File.ReadAllText(f).Split("RentDueResponseHandler.SaveCheckinAndMonthlyDuePayments(order_id: 9001)").Length - 1);
+            int logged = Logged();
+            browser.Post("/RentDueResponseHandler.aspx", new Dictionary<string, string> { ["encResp"] = PaymentTests.CcaEncrypt("order_id=9001&order_status=Success&amount=14000.00&merchant_param1=2&merchant_param2=1&merchant_param3=1&merchant_param5=2") });
+            Assert.Equal(logged + 1, Logged());
         }
         finally { SiteFixture.Run("start"); }
     }

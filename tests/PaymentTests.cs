@@ -182,7 +182,7 @@ public class PaymentTests
         return aes;
     }
 
-    static string CcaEncrypt(string text) => Convert.ToHexStringLower(Cca().EncryptCbc(Encoding.UTF8.GetBytes(text), Cca().IV));
+    internal static string CcaEncrypt(string text) => Convert.ToHexStringLower(Cca().EncryptCbc(Encoding.UTF8.GetBytes(text), Cca().IV));
 
     static string CcaDecrypt(string hex) => Encoding.UTF8.GetString(Cca().DecryptCbc(Convert.FromHexString(hex), Cca().IV));
 

@@ -30,7 +30,8 @@ namespace Raldevia.Website.Controllers
             }
             catch (Exception e)
             {
-                return Global.utilityLog.LogErrorInfo(e, "PostAPICall()");
+                Global.utilityLog.LogErrorInfo(e, "PostAPICall()");
+                throw;
             }
         }
 
@@ -54,7 +55,8 @@ namespace Raldevia.Website.Controllers
             }
             catch (Exception e)
             {
-                return Global.utilityLog.LogErrorInfo(e, "PostAPICall(type)");
+                Global.utilityLog.LogErrorInfo(e, "PostAPICall(type)");
+                throw;
             }
         }
 
@@ -77,7 +79,8 @@ namespace Raldevia.Website.Controllers
             }
             catch (Exception e)
             {
-                return Global.utilityLog.LogErrorInfo(e, "GetAPICall()");
+                Global.utilityLog.LogErrorInfo(e, "GetAPICall()");
+                throw;
             }
         }
     }

@@ -239,8 +239,9 @@ namespace Raldevia.Website
 
                 return objResponseDto;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Global.utilityLog.LogErrorInfo(ex, "pay.completionpage.SaveCheckinAndMonthlyDuePayments(order_id: " + objPropertyDto.order_id + ")");
                 objResponseDto.Message = "Failed";
                 return objResponseDto;
             }
@@ -276,8 +277,9 @@ namespace Raldevia.Website
 
                 return objResponseDto;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Global.utilityLog.LogErrorInfo(ex, "pay.completionpage.SaveReservationPayments(order_id: " + objPropertyDto.order_id + ")");
                 objResponseDto.Message = "Failed";
                 return objResponseDto;
             }

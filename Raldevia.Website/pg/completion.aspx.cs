@@ -242,8 +242,9 @@ namespace Raldevia.Website.pg
                             }
                         }
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        Global.utilityLog.LogErrorInfo(ex, "pg.completion.ReservationPayments(order_id: " + Request.Form["order_id"] + ")");
                         DetailsContainer.Visible = false;
                         checkinbuttonholder.Visible = false;
                         return;
@@ -348,8 +349,9 @@ namespace Raldevia.Website.pg
 
                         CheckinSection.Visible = ReservationSection.Visible = RentdueSection.Visible = EbBillSection.Visible = false;
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        Global.utilityLog.LogErrorInfo(ex, "pg.completion.TransferPayments(order_id: " + Request.Form["order_id"] + ")");
                         TransferDetailsContainer.Visible = false;
                         return;
                     }
