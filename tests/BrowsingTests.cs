@@ -81,6 +81,13 @@ public class BrowsingTests
             { ["txtName"] = "Kiran", ["txtMobileNumber"] = "9000000302", ["txtEmail"] = "kiran@example.com", ["ddlLocations"] = "1,Koramangala", ["redirectURL"] = "cowork247" })));
         Assert.Equal("http://127.0.0.1:8080/thankyou", Redirect(other.Post("/api/AMP/LeadCapture", new Dictionary<string, string>
             { ["customer_name"] = "Kiran", ["customer_mobile"] = "9000000302", ["customer_email"] = "kiran@example.com", ["preferred-location"] = "loc=Bangalore", ["redirectURL"] = "/thankyou" })));
+
+        // no OTP could be sent (no mobile number): an error, not a success or a redirect to the OTP step
+        var noOtp = other.Post("/api/AMP/CoworkLeadInsert", new Dictionary<string, string> { ["txtName"] = "Kiran", ["txtMobileNumber"] = "", ["ddlLocations"] = "1,Koramangala", ["redirectURL"] = "cowork247" });
+        Assert.Equal(HttpStatusCode.ExpectationFailed, noOtp.StatusCode);
+        Assert.False(noOtp.Headers.Contains("AMP-Redirect-To"));
+        Assert.Equal(HttpStatusCode.ExpectationFailed, other.Post("/api/AMP/LandingPageLeadCapture", new Dictionary<string, string>
+            { ["txtName"] = "Meena", ["txtMobileNumber"] = "", ["ddlLocations"] = "?city=chennai&area=velachery&type=pg&loc=Chennai", ["redirectURL"] = "lp/chennai/otp" }).StatusCode);
     }
 
     [Fact]

@@ -216,13 +216,13 @@ namespace Raldevia.Website.Controllers
                         OtpDto objOtpDto = JsonConvert.DeserializeObject<OtpDto>(response.Data.ToString());
                         HttpContext.Current.Session["objOtpDto"] = objOtpDto;
                         HttpContext.Current.Session["objCustomerDto"] = objCustomerDto;
+                        HttpContext.Current.Response.Headers.Add("AMP-Redirect-To", Global.websiteURL + HttpContext.Current.Request.Form["redirectURL"] + "?isverify=0");
+                        HttpContext.Current.Response.Headers.Add("AMP-Access-Control-Allow-Source-Origin", "*");
+                        HttpContext.Current.Response.Headers.Add("Access-Control-Expose-Headers", "AMP-Redirect-To, AMP-Access-Control-Allow-Source-Origin");
+                        HttpContext.Current.Response.Headers.Add("Content-type", "text/json");
                     }
-                    HttpContext.Current.Response.Headers.Add("AMP-Redirect-To", Global.websiteURL + HttpContext.Current.Request.Form["redirectURL"] + "?isverify=0");
-                    HttpContext.Current.Response.Headers.Add("AMP-Access-Control-Allow-Source-Origin", "*");
-                    HttpContext.Current.Response.Headers.Add("Access-Control-Expose-Headers", "AMP-Redirect-To, AMP-Access-Control-Allow-Source-Origin");
-                    HttpContext.Current.Response.Headers.Add("Content-type", "text/json");
                 }
-                return Ok();
+                return response.Status == "success" ? Ok() : Request.CreateResponse(HttpStatusCode.ExpectationFailed, new HttpError(response.Message));
             }
             catch (Exception ex)
             {
@@ -333,7 +333,7 @@ namespace Raldevia.Website.Controllers
                         HttpContext.Current.Response.Headers.Add("Content-type", "text/json");
                     }
                 }
-                return Ok();
+                return response.Status.ToLower() == "success" ? Ok() : Request.CreateResponse(HttpStatusCode.ExpectationFailed, new HttpError(response.Message));
             }
             catch (Exception ex)
             {
@@ -370,7 +370,10 @@ namespace Raldevia.Website.Controllers
                     catch (Exception ex)
                     {
                         Global.utilityLog.LogErrorInfo(ex, "VerifyOTP.urlOtpVerificationAPICall()");
+                        throw;
                     }
+                    if (objRes.Status.ToLower() != "success")
+                        return Request.CreateResponse(HttpStatusCode.ExpectationFailed, new HttpError(objRes.Message));
                     //inserting the questionnaire details in the end
                     List<RaldeVia.DataTransferObject.Questionnaire> questionnaireList = new List<RaldeVia.DataTransferObject.Questionnaire>();
                     if (!string.IsNullOrEmpty(HttpContext.Current.Request.Form["txtAccomdationType"]))
@@ -544,7 +547,7 @@ namespace Raldevia.Website.Controllers
                         HttpContext.Current.Response.Headers.Add("Content-type", "text/json");
                     }
                 }
-                return Ok();
+                return response.Status.ToLower() == "success" ? Ok() : Request.CreateResponse(HttpStatusCode.ExpectationFailed, new HttpError(response.Message));
             }
             catch (Exception ex)
             {
