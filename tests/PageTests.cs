@@ -64,6 +64,9 @@ public class PageTests
 
         html = browser.GetText(thankyou);
         Assert.Equal("/search?" + location, Target(browser.PostBack(thankyou, html, new() { ["btnSubmit"] = "OK" })));
+
+        // a later visit whose query string has no UTM parameters keeps the stored UTM cookies
+        Assert.DoesNotContain(browser.Get(page + "?ref=mail").Headers.TryGetValues("Set-Cookie", out var cookies) ? cookies : [], cookie => cookie.StartsWith("utm_") || cookie.StartsWith("gclid"));
     }
 
     [Fact]
@@ -102,7 +105,7 @@ public class PageTests
         Assert.Contains("<meta name=\"description\" content=\"raldevia koramangala is a fully managed", html);
         Assert.Contains($"<link href=\"{Browser.Site}{url}\" rel=\"canonical\"", html);
 
-        Assert.Matches(@"<title>\s*Raldevia Indiranagar\s*</title>", browser.GetText("/property?name=Raldevia%20Indiranagar"));
+        Assert.Matches(@"<title>\s*Raldevia Indiranagar\s*</title>", browser.GetText("/property?name=Raldevia%20Indiranagar&utm_source=google"));
         Assert.Equal(HttpStatusCode.OK, browser.Get(url + "/album").StatusCode);
         Assert.Equal(HttpStatusCode.OK, browser.Get(url + "/360").StatusCode);
     }

@@ -22,7 +22,7 @@ namespace Raldevia.Website
                 }
                 else
                 {
-                    PropertyName = Request.QueryString.ToString().Split('=')[1];
+                    PropertyName = Request.QueryString[0];
                 }
                 HtmlMeta description = new HtmlMeta
                 {

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Raldevia.Website.Common;
 using System.Web.Services;
 using System.Web;
@@ -27,7 +28,7 @@ namespace Raldevia.Website.lp.Common
             urlPropertyScheduleVisitInsert = "CRMapi/PropertyCRM/ScheduleVisitsInsert";
 
             // Set Utms
-            if (Request.QueryString.Count > 0)
+            if (new[] { "utm_source", "utm_campaign", "utm_medium", "utm_keyword", "gclid" }.Any(key => Request.QueryString[key] != null))
             {
                 DateTime expirationDate = System.DateTime.Now.AddDays(2);
                 HttpCookie utm_source = new HttpCookie("utm_source", Request.QueryString["utm_source"]);
